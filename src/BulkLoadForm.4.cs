@@ -1,28 +1,17 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Data;
-using System.Deployment.Application;
 using System.Diagnostics;
 using System.IO;
-using System.IO.IsolatedStorage;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Media.Imaging;
 
-using log4net;
 
 using Microsoft.Win32;
 
-using Belnelia.BPC.Bulkload;
-using Belnelia.BPC.Utility;
 using Belnelia.BPC.Windows.Controls;
 using Belnelia.BPC.WorkspaceForms;
-using Belnelia.Enterprise.BPC_BulkLoader.Properties;
-using Belnelia.Enterprise.Ioc;
 
 namespace Belnelia.Enterprise.BPC_BulkLoader
 {
@@ -675,7 +664,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
             }
             catch (Exception ex)
             {
-                this.MessageBoxShow(this, "Error opening Help.\n Exception: " + ex.Message, PRODUCT_APP_NAME, MessageBoxButtons.OK);
+                MessageBoxShow(this, "Error opening Help.\n Exception: " + ex.Message, PRODUCT_APP_NAME, MessageBoxButtons.OK);
             }
         }
 
@@ -768,17 +757,17 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
             if (cmdLine.Import)
             {
-                bulkloadForm.cmdlineCommands = clCommands.IMPORT;
+                bulkloadForm.cmdlineCommands = clCommands.Import;
             }
             else
             {
                 if (cmdLine.Export)
                 {
-                    bulkloadForm.cmdlineCommands = clCommands.EXPORT;
+                    bulkloadForm.cmdlineCommands = clCommands.ExportAllData;
                 }
                 else
                 {
-                    bulkloadForm.cmdlineCommands = clCommands.NULL;
+                    bulkloadForm.cmdlineCommands = clCommands.Nothing;
                 }
             }
 
@@ -823,7 +812,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 // just wait for user interaction to exit
                 return 1;
             }
-            else if (bulkloadForm.cmdlineCommands == clCommands.NULL)
+            else if (bulkloadForm.cmdlineCommands == clCommands.Nothing)
             {
                 showErrorMessageBox = true;
                 errorMsgBox.Append("A command must be specified.  Please specify either import or export.\n\n");
@@ -904,7 +893,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
         {
             Belnelia.Enterprise.Workspace.IWorkspaceVersionInformation override_wsInfo = null;
             bool skipVersionCheck = false;
-            string wsDisplayAlias = this.GetWorkspaceToOpen(optionPromptToOpenWorkspace, out override_wsInfo, out skipVersionCheck);
+            string wsDisplayAlias = this.GetWorkspaceToOpen(optionPromptToOpenWorkspace, ref override_wsInfo, ref skipVersionCheck);
             // An empty alias is logged and not opened, so auto-connect never tries to open a
             // workspace with no name.
             if (!String.IsNullOrEmpty(wsDisplayAlias))

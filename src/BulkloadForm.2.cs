@@ -4,13 +4,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Threading;
-using System.Transactions;
 using System.Windows.Forms;
 using System.Xml;
-using Belnelia.BPC.BulkLoad.Transaction;
-using Belnelia.BPC.Version_Interface;
 using Belnelia.BPC.Windows.Controls;
-using Belnelia.BPC.WorkspaceForms;
 using Belnelia.Enterprise;
 using Belnelia.Enterprise.Repository;
 using Belnelia.Enterprise.Workspace;
@@ -297,7 +293,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                         if (bulkloadFileNames.Contains(fileInfo.FullFileName.ToLower()))
                             bulkloadFileNames.Remove(fileInfo.FullFileName.ToLower());
 
-                        if (fileInfo.Type == BulkloadFileTypes.bltXls)
+                        if (fileInfo.Type == BulkloadFileType.Workbook)
                             CloseWorkbook(fileInfo.FullFileName);
                         else
                         {
@@ -350,7 +346,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
             if (fileInfo != null)
             {
-                if (fileInfo.Type == BulkloadFileTypes.bltXls)
+                if (fileInfo.Type == BulkloadFileType.Workbook)
                 {
                     if (excelWrapper.OpenWorkbook(fileInfo.FullFileName))
                     {
@@ -485,7 +481,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
                             XmlTextReader readerXmlDocument = null;
 
-                            if (bulkFileInfo.Type == BulkloadFileTypes.bltXls)
+                            if (bulkFileInfo.Type == BulkloadFileType.Workbook)
                             {
                                 if (excelWrapper.OpenWorkbook(bulkFileInfo.FullFileName))
                                 {
@@ -798,7 +794,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
                     // Workbooks are written through a temporary file passed to the ImportXmlFile
                     // macro. XML exports write straight to the target path.
-                    if (fileInfo.Type == BulkloadFileTypes.bltXls)
+                    if (fileInfo.Type == BulkloadFileType.Workbook)
                         tempFile = Path.GetTempFileName();
                     else
                         tempFile = fileInfo.FullFileName;
@@ -870,7 +866,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                             if (writer != null)
                                 writer.Flush();
 
-                            if (fileInfo.Type == BulkloadFileTypes.bltXls)
+                            if (fileInfo.Type == BulkloadFileType.Workbook)
                             {
                                 object[] parameters = new object[2];
                                 string msg;
@@ -1033,6 +1029,69 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 MessageBoxShow(string.Format("Workspace \"{0}\" is already open.", workspacelAlias), "Open Workspace", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
             return success;
+        }
+
+        /// <summary>
+        /// Connects to the workspace and loads it: the connection loads on its own thread and
+        /// reports through WsInitEvent, then the working copy is built. Failures are written to
+        /// the session log. Returns true when a workspace is open.
+        /// </summary>
+        private bool WorkspaceOpen(string workspaceAlias, IWorkspaceVersionInformation workspaceVersionIdentifier)
+        {
+            string status;
+            try
+            {
+                Application.UseWaitCursor = true;
+                CurrentActivity = BulkloadActivity.WorkspaceOpen;
+                StatusBar = string.Format("Opening workspace \"{0}\".", workspaceAlias);
+                AddStatusEntry(DateTime.Now, "Open Workspace", StatusBar);
+
+                connectionComplete = false;
+                loadError = false;
+                connectionStatus = null;
+                wsConnection = Connection.Create(workspaceAlias, workspaceVersionIdentifier, workOffline);
+                wsConnection.WorkspaceInitialized += WsInitEvent;
+                wsConnection.EnterpriseEvents += EnterpriseEventsListener;
+                wsConnection.VersionChanged += WsVersionChangeEvent;
+                wsConnection.Open();
+
+                // ConnectEvent sets connectionComplete on this thread once the load has ended.
+                while (!connectionComplete)
+                {
+                    Thread.Sleep(100);
+                    Application.DoEvents();
+                }
+
+                if (!loadError)
+                {
+                    connectedWs = wsConnection.Workspace;
+                    invalidDataAllowedToBeSaved = wsConnection.InvalidDataAllowedToBeSaved;
+                    NewWorkspaceShell(false);
+                }
+
+                if (ws != null)
+                {
+                    wsIdentificationText = string.Format("{0} - {1}", workspaceAlias, ApplicationName);
+                    this.Text = wsIdentificationText;
+                    status = string.Format("Successfully opened workspace \"{0}\".", workspaceAlias);
+                }
+                else
+                {
+                    // NewWorkspaceShell has already logged why a loaded workspace could not be used.
+                    status = string.Format("Failed to open workspace \"{0}\". {1}", workspaceAlias, connectionStatus);
+                    wsConnection.Close();
+                    wsConnection = null;
+                    connectedWs = null;
+                    WorkspaceAlias = "";
+                }
+                AddStatusEntry(DateTime.Now, "Open Workspace", status);
+                StatusBar = status;
+            }
+            finally
+            {
+                CurrentActivity = BulkloadActivity.Idle;
+            }
+            return ws != null;
         }
 
         /// <summary>

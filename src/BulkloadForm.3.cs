@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -422,7 +420,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
         /// </summary>
         private void WorkbookLoad(BulkloadFileInfo fileInfo, string sourceXmlFilename, string actionText)
         {
-            if (BulkloadFileType.Excel == fileInfo.Type)
+            if (BulkloadFileType.Workbook == fileInfo.Type)
             {
                 string targetFilename = fileInfo.Name;
                 object returnStringObject = "";
@@ -815,7 +813,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 {
                     // Is it already managed?
                     bool fileCreationConfirmed = false;
-                    bool reCreateName = (BulkloadFileType.Excel == newFileInfo.Type && excelWrapper.WasExcelAppCreated)
+                    bool reCreateName = (BulkloadFileType.Workbook == newFileInfo.Type && excelWrapper.WasExcelAppCreated)
                                         && excelWrapper.IsWorkbookOpen(newFileInfo.FullFileName);
                     // A file that is already in the list is overwritten at once only when it is
                     // not an open workbook and not an XML file; otherwise the user must confirm

@@ -7,40 +7,20 @@ using System.Xml.Schema;
 using System.Collections.Generic;
 
 using System.Threading;
-using System.Reflection;
-using System.Runtime.InteropServices;
 
 using System.Windows.Forms;
 
 using Belnelia.Enterprise;
 using Belnelia.Enterprise.Repository;
-using Belnelia.Enterprise.Repository.Server;
 using Belnelia.Enterprise.Workspace;
-using Belnelia.Enterprise.Workspace.Interfaces;
-using Belnelia.Enterprise.CommonDialogs;
 
-using Belnelia.BPC.AdvancedEditor;
 using Belnelia.BPC.BulkLoad.Transaction;
-using Belnelia.BPC.BulkLoad.Interfaces;
-using Belnelia.BPC.Calc;
-using Belnelia.BPC.Hierarchy;
-using Belnelia.BPC.InputSheet;
-using Belnelia.BPC.Interfaces;
-using Belnelia.BPC.Nsheet;
 using Belnelia.BPC.Security;
-using Belnelia.BPC.Sensitivity;
-using Belnelia.BPC.StudyMain;
-using Belnelia.BPC.Utilities.BackdocFileUtility;
-using Belnelia.BPC.Variable;
 using Belnelia.BPC.Version;
-using Belnelia.BPC.Virtual;
-using Belnelia.BPC.Utilities;
 
 using Belnelia.BPC.Windows.Controls;
 using Belnelia.BPC.Windows.Forms;
 
-using Belnelia.HtmlHelp;
-using BelneLia.HtmlHelp.StrongNameInvoke;
 
 namespace Belnelia.Enterprise.BPC_BulkLoader
 {
@@ -69,16 +49,16 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
 						BulkloadFileInfo fileInfo = new BulkloadFileInfo(Path.GetFullPath(cmdlineFile));
 
-						if (cmdlineCommands == clCommands.EXPORT)
+						if (cmdlineCommands == clCommands.ExportAllData)
 						{
 							METHOD = "Batch Mode - EXPORT";
 							exportErrorCount = 0;
 							AddStatusEntry(DateTime.Now, METHOD, "Begin export of file '" + fileInfo.FullFileName + "'.");
-							if (fileInfo.Type == BulkloadFileType.Excel97Workbook && fileInfo.Status == BulkloadFileStatus.DoesNotExist)
+							if (fileInfo.Type == BulkloadFileType.Workbook && fileInfo.Status == BulkloadFileStatus.DoesNotExist)
 							{
 								AddStatusEntry(DateTime.Now, METHOD, "Export file '" + fileInfo.FullFileName + "' does not exist.");
 
-								string template = BulkloadTemplateFileEmpty;
+								string template = fileInfo.Is2013Workbook ? BulkloadTemplateFile2013Empty : BulkloadTemplateFileEmpty;
 								if (!String.IsNullOrEmpty(template))
 								{
 									File.Copy(template, fileInfo.FullFileName, true);
@@ -123,7 +103,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 							AddStatusEntry(DateTime.Now, METHOD, "Finished export of file '" + fileInfo.FullFileName + "'.");
 						}
 
-						else if (cmdlineCommands == clCommands.IMPORT)
+						else if (cmdlineCommands == clCommands.Import)
 						{
 							METHOD = "Batch Mode - IMPORT";
 
@@ -605,7 +585,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 }
                 // Imported data counts only when no activity is running; it needs a commit when it
                 // was validated or when both flags allow invalid data to be saved.
-                if ((dataImported == true) && (currentActivity == BulkloadActivity.None))
+                if ((dataImported == true) && (currentActivity == BulkloadActivity.Idle))
                 {
                     notValidated = (validatedAllData == false);
                     result = ((notValidated == false) || ((invalidDataAllowedToBeSaved == true) && (validationErrorsCanBeIgnored == true)));
@@ -1058,7 +1038,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
 		private void UpdateImportStatus(string status)
 		{
-			if (this.currentActivity != BulkloadActivity.None)
+			if (this.currentActivity != BulkloadActivity.Idle)
 				StatusBar = status;
 		}
 		#endregion

@@ -1,23 +1,11 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing.Printing;
 using System.IO;
-using System.Resources;
 using System.Windows.Forms;
-using System.Xml.Schema;
 
-using BelneLia.HtmlHelp;
 
-using Belnelia.Enterprise.BPC_BulkLoader;
-using Belnelia.Enterprise.CommonDialogs;
-using Belnelia.Enterprise.Exceptions;
-using Belnelia.Enterprise.Repository;
-using Belnelia.Enterprise.Workspace;
 
 using Belnelia.BPC.Windows.Controls;
 using Belnelia.BPC.Windows.Forms;
-using Belnelia.BPC.Windows.WinForms;
 
 namespace Belnelia.Enterprise.BPC_BulkLoader
 {

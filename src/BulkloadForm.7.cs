@@ -5,11 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Belnelia.BPC.Version;
-using Belnelia.BPC.Exceptions;
-using Belnelia.BPC.Windows.Controls.WorkspaceRoot;
-using Belnelia.BPC.Windows.Controls;
-using Belnelia.BPC.Windows.Forms;
 
 namespace Belnelia.Enterprise.BPC_BulkLoader
 {
@@ -1327,8 +1322,6 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
             this.columnActionDataGridViewTextBoxColumn,
             this.columnMessageDataGridViewTextBoxColumn});
 			this.dataGridViewSessionLog.ContextMenuStrip = this.contextMenuStripLog;
-			this.dataGridViewSessionLog.DataMember = "SessionLog";
-			this.dataGridViewSessionLog.DataSource = this.dataSetSessionLog;
 			dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
 			dataGridViewCellStyle2.BackColor = System.Drawing.SystemColors.Window;
 			dataGridViewCellStyle2.Font = new System.Drawing.Font("Microsoft Sans Serif", 7.8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -1626,6 +1619,10 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 			this.contextMenuStripLog.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.dataSetSessionLog)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataTableSessionLog)).EndInit();
+			// The grid is bound once the data set holds its table, which it adds at EndInit; Mono binds
+			// at once rather than at the grid's own EndInit.
+			this.dataGridViewSessionLog.DataMember = "SessionLog";
+			this.dataGridViewSessionLog.DataSource = this.dataSetSessionLog;
 			this.tabPageValidationResults.ResumeLayout(false);
 			this.statusStrip1.ResumeLayout(false);
 			this.statusStrip1.PerformLayout();

@@ -1,20 +1,12 @@
 namespace Belnelia.Enterprise.BPC_BulkLoader
 {
     using System;
-    using System.Diagnostics;
     using System.Drawing;
     using System.IO;
     using System.Windows.Forms;
 
-    using Belnelia.BPC.Bulkload;
-    using Belnelia.BPC.Bulkload.DataSchema;
-    using Belnelia.BPC.Bulkload.Workbook;
-    using Belnelia.BPC.Contracts.Exceptions;
     using Belnelia.BPC.Windows.Controls;
-    using Belnelia.BPC.Windows.Forms;
     using Belnelia.Enterprise.BPC_BulkLoader.Properties;
-
-    using ColumnDataLossIndication = Belnelia.BPC.Bulkload.Workbook.ColumnDataLossIndication;
 
     public partial class BulkloadForm : System.Windows.Forms.Form
     {
@@ -29,7 +21,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
         /// </summary>
         private void LaunchWizard_Export()
         {
-            ExportWizard wizard = new ExportWizard(controlServices);
+            ExportWizard wizard = new ExportWizard(ControlServices);
             wizard.excelVersion = GetExcelVersion();
             wizard.ExportDateTime = this.activeDate;
             wizard.StartPosition = FormStartPosition.CenterParent;
@@ -45,10 +37,9 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                     this.CurrentActivity = BulkloadActivity.FileExport;
 
                     BulkloadFileInfo fileInfo = new BulkloadFileInfo(wizard.FileName);
-                    // Only a file whose type is Unknown goes through template creation, the in-use
-                    // check and registration. A file whose type is already recognised skips all of
-                    // that and goes straight to export.
-                    if (fileInfo.Type == BulkloadFileType.Unknown)
+                    // Only a workbook goes through template creation, the in-use check and
+                    // registration. An XML file skips all of that and goes straight to export.
+                    if (fileInfo.Type == BulkloadFileType.Workbook)
                     {
                         // Yes means "go ahead". A failed in-use check turns it into No, and No
                         // takes the cancel path below.
@@ -67,11 +58,11 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                             // older empty template.
                             if (fileInfo.Is2013Workbook && (wizard.excelVersion >= 14))
                             {
-                                File.Copy(this.BulkloadTemplateFile2013Empty, fileInfo.FullFileName, true);
+                                File.Copy(BulkloadTemplateFile2013Empty, fileInfo.FullFileName, true);
                             }
                             else
                             {
-                                File.Copy(this.BulkloadTemplateFileEmpty, fileInfo.FullFileName, true);
+                                File.Copy(BulkloadTemplateFileEmpty, fileInfo.FullFileName, true);
                             }
 
                             // Resets the copied file's attributes so that a read-only flag carried
@@ -186,8 +177,8 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
                 // File Menu - Open
                 bool bTemplateExists =
-                    !String.IsNullOrEmpty(this.BulkloadTemplateFileEmpty) ||
-                    !String.IsNullOrEmpty(this.BulkloadTemplateFile2013Empty);
+                    !String.IsNullOrEmpty(BulkloadTemplateFileEmpty) ||
+                    !String.IsNullOrEmpty(BulkloadTemplateFile2013Empty);
 
                 // The New workbook commands need at least one of the two empty templates to be
                 // set. Either the older or the 2013 template is enough.

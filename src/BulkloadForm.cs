@@ -3,10 +3,8 @@ using Belnelia.BPC.Windows.Controls;
 using Belnelia.BPC.Windows.Forms;
 using Belnelia.BPC.WorkspaceForms;
 using Belnelia.Enterprise;
-using Belnelia.Enterprise.CommonDialogs;
 using Belnelia.Enterprise.Repository;
 using Belnelia.Enterprise.Workspace;
-using Microsoft.Win32;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,8 +24,6 @@ using System.Xml;
 using log4net;
 using log4net.Config;
 using log4net.Core;
-using log4net.Repository.Hierarchy;
-using log4net.Util;
 
 namespace Belnelia.Enterprise.BPC_BulkLoader
 {
@@ -48,23 +44,6 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
     // Token: 0x04000045 RID: 69
     private const string PRODUCT_APP_NAME = "Aspen mMDM Bulk Load";
-
-    // Token: 0x02000005 RID: 5
-    public enum BulkloadActivity
-    {
-      // Token: 0x04000047 RID: 71
-      Idle,
-      // Token: 0x04000048 RID: 72
-      FileOpen,
-      // Token: 0x04000049 RID: 73
-      FileExport,
-      // Token: 0x0400004A RID: 74
-      Validate,
-      // Token: 0x0400004B RID: 75
-      Datastore,
-      // Token: 0x0400004C RID: 76
-      ExportSchema
-    }
 
     // Token: 0x04000051 RID: 81
     private string helpSource;
@@ -1003,6 +982,12 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
     private void BulkloadForm_Shown(object sender, EventArgs e)
     {
+      // The Getting Started wizard greets the user at start unless the user options hide it. A
+      // batch run never shows it.
+      if (!optionHideGettingStartedWizard && cmdlineCommands == BulkloadForm.clCommands.Nothing)
+      {
+        LaunchWizard_GettingStarted();
+      }
     }
 
     protected override void OnActivated(EventArgs e)

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using Belnelia.BPC.ADODBHelperEx;
 using System.Collections.Specialized;
 
 namespace Belnelia.Enterprise.BPC_BulkLoader

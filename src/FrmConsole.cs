@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using Belnelia.BPC.BulkLoad;
 using Belnelia.Enterprise.Workspace;
 
 namespace Belnelia.Enterprise.BPC_BulkLoader
@@ -18,8 +17,6 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
         // Delegates
 #pragma warning disable IDE1006 // ActionCompleteDel
         private delegate void ActionCompleteDel(string results);
-        private delegate void AdvancedEditorFormClosingDel(object advancedEditorForm);
-        private delegate void AdvancedEditorItemUpdatedDel();
         private delegate void AsyncProgressBarUpdateDel(int count);
         private delegate void AutoConnectDel();
         private delegate void BatchRunDel();
@@ -33,7 +30,6 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
         }
         private delegate IWorkspace CreateDisconnectedWorkspaceDel();
         private delegate void ImportStatusDel(string status);
-        private delegate void MyEnterpriseEventsDel(IEnterpriseEvent[] enterpriseEvents);
         private delegate void StatusEntryDel(DateTime time, string action, string status);
         private delegate void ValidationErrorDel(Exception ex, string sourceIdentification);
         /// <summary>
@@ -43,13 +39,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
         {
             GettingStarted, NewExcelFile, Import, Export, Unknown
         }
-        private delegate void WsConnectEventDel(bool loadError, string status);
-        private delegate void WsVersionChangeDel(int majorVersion, int minorVersion);
 #pragma warning restore IDE1006 // ActionCompleteDel
-        private enum clCommands
-        {
-            NULL, IMPORT, EXPORT
-        }
     }
 
     /// <summary>
@@ -125,7 +115,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
             {
                 // Every type other than Excel is counted as XML, so the two counts always add up
                 // to the number of entries.
-                if (info.Type == BulkloadFileType.Excel)
+                if (info.Type == BulkloadFileType.Workbook)
                 {
                     excelFileCount++;
                 }

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Belnelia.Enterprise.Workspace;
-using Belnelia.Enterprise.CommonDialogs;
 using Belnelia.BPC.Windows.Controls;
 using System.IO;
 

@@ -6,9 +6,6 @@ using System.Collections;
 using Belnelia.Enterprise.Workspace;
 using System.IO;
 using System.Data;
-using Belnelia.Enterprise.Workspace.Repository;
-using Belnelia.BPC.Windows.Controls;
-using Belnelia.BPC.Bulkload;
 
 namespace Belnelia.Enterprise.BPC_BulkLoader {
     /// <summary>
