@@ -673,6 +673,8 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                         AddStatusEntry(DateTime.Now, "Import", msg);
                         StatusBar = "Failed to import files during step \"" + strStatus + "\".";
                         importErrorCount++;
+                        // No import thread was started, so nothing else sets the form back to Idle.
+                        success = false;
                     }
                     finally
                     {

@@ -609,10 +609,12 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
             this.progressBarWorkspaceDatastore.RightToLeft = RightToLeft.No;
             this.progressBarWorkspaceDatastore.RightToLeftLayout = false;
 
-            // Image 0 flags the Validation Results tab when there is at least one validation
-            // exception. -1 removes the image, both when the list is null and when it is empty.
+            // Image 0 flags the Validation Results tab when it lists at least one validation or
+            // import exception. -1 removes the image, both when the lists are null and when they
+            // are empty.
             this.tabPageValidationResults.ImageIndex =
-                ((this.validationExceptionViewer1.ValidationExceptions != null) && (this.validationExceptionViewer1.ValidationExceptions.Length > 0)) ?
+                ((this.validationExceptionViewer1.ValidationExceptions != null) && (this.validationExceptionViewer1.ValidationExceptions.Length > 0)) ||
+                ((this.validationExceptionViewer1.ExceptionInfo != null) && (this.validationExceptionViewer1.ExceptionInfo.Length > 0)) ?
                 0 :
                 -1;
 

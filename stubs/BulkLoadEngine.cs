@@ -468,7 +468,7 @@ namespace Belnelia.Enterprise.Repository
         private List<KeyValuePair<Source, TransactionItem>> Validate(List<Source> sources)
         {
             HashSet<string> imported = new HashSet<string>(sources.SelectMany(s => s.Items).Where(i => !i.Delete).Select(i => i.Identifier));
-            HashSet<string> seen = new HashSet<string>();
+            HashSet<string> repeated = new HashSet<string>(sources.SelectMany(s => s.Items).GroupBy(i => i.Identifier).Where(g => g.Count() > 1).Select(g => g.Key));
             List<KeyValuePair<Source, TransactionItem>> valid = new List<KeyValuePair<Source, TransactionItem>>();
             foreach (Source source in sources)
             {
@@ -483,7 +483,7 @@ namespace Belnelia.Enterprise.Repository
                     {
                         problem = string.Format("{0}: the workspace has no component \"{1}\".", item.Identifier, item.Component);
                     }
-                    else if (!seen.Add(item.Identifier))
+                    else if (repeated.Contains(item.Identifier))
                     {
                         problem = string.Format("{0} is given more than once.", item.Identifier);
                     }

@@ -171,6 +171,11 @@ namespace Belnelia.Enterprise.CommonDialogs
                 button.Size = new Size(80, 24);
                 buttonPanel.Controls.Add(button);
             }
+            backButton.TabIndex = 0;
+            nextButton.TabIndex = 1;
+            finishButton.TabIndex = 2;
+            cancelButton.TabIndex = 3;
+            helpButton.TabIndex = 4;
             cancelButton.Click += (sender, e) => Raise(Cancel);
             helpButton.Click += (sender, e) => Raise(Help);
             finishButton.Click += (sender, e) => Raise(Finish);
@@ -287,6 +292,10 @@ namespace Belnelia.Enterprise.CommonDialogs
             if (WizardPages.Count > 0)
             {
                 ShowPage(0);
+            }
+            if (ParentForm != null)
+            {
+                ParentForm.ActiveControl = nextButton;
             }
         }
 

@@ -390,12 +390,20 @@ namespace Belnelia.BPC.Windows.Controls
     public class DefinitionTreeViewer : UserControl
     {
         private readonly TreeView tree = new TreeView();
+        private bool selectingExternally;
 
         public DefinitionTreeViewer()
         {
             tree.Dock = DockStyle.Fill;
             tree.HideSelection = false;
-            tree.AfterSelect += (sender, e) => { TreeViewEventHandler handler = Node_Selected; if (handler != null) handler(this, e); };
+            tree.AfterSelect += (sender, e) =>
+            {
+                TreeViewEventHandler handler = Node_Selected;
+                if (handler != null && !selectingExternally)
+                {
+                    handler(this, e);
+                }
+            };
             Controls.Add(tree);
         }
 
@@ -421,7 +429,10 @@ namespace Belnelia.BPC.Windows.Controls
             }
         }
 
-        /// <summary>Selects the node of the item, when the tree shows it.</summary>
+        /// <summary>
+        /// Shows the item chosen elsewhere as selected, when the tree holds it. Node_Selected is
+        /// not raised for it, since the selection did not start in the tree.
+        /// </summary>
         public IRepositoryItem SelectedItemExternal
         {
             set
@@ -430,7 +441,9 @@ namespace Belnelia.BPC.Windows.Controls
                     .FirstOrDefault(n => Equals(((BPCTreeNodeTag)n.Tag).TagObject, value));
                 if (node != null && tree.SelectedNode != node)
                 {
+                    selectingExternally = true;
                     tree.SelectedNode = node;
+                    selectingExternally = false;
                 }
             }
         }

@@ -14,8 +14,12 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
     /// <summary>Runs form code on an STA thread and answers the dialogs it opens.</summary>
     public static class Gui
     {
+        /// <summary>Exceptions thrown while answering a dialog; the dialog is closed instead.</summary>
+        private static readonly List<Exception> answerFailures = new List<Exception>();
+
         public static void Run(Action body)
         {
+            answerFailures.Clear();
             Exception failure = null;
             Thread thread = new Thread(() =>
             {
@@ -38,6 +42,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             Assert.True(thread.Join(TimeSpan.FromMinutes(3)), "The form code did not finish.");
+            failure = failure ?? answerFailures.FirstOrDefault();
             if (failure != null)
             {
                 throw new Exception("Failure on the form thread: " + failure.Message, failure);
@@ -46,9 +51,15 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
 
         /// <summary>
         /// Each time a window whose title starts with the text opens, runs the answer on it. The
-        /// returned list holds the titles answered.
+        /// returned list holds the titles answered. A dialog that an answer opens needs an answer
+        /// of its own: Mono does not fire a timer again while its handler runs.
         /// </summary>
         public static List<string> Answer(string titleStart, Action<Form> answer)
+        {
+            return Answer(form => form.Text.StartsWith(titleStart), answer);
+        }
+
+        public static List<string> Answer(Func<Form, bool> match, Action<Form> answer)
         {
             List<string> answered = new List<string>();
             HashSet<Form> seen = new HashSet<Form>();
@@ -57,10 +68,18 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (form.Visible && form.Text.StartsWith(titleStart) && seen.Add(form))
+                    if (form.Visible && match(form) && seen.Add(form))
                     {
                         answered.Add(form.Text);
-                        answer(form);
+                        try
+                        {
+                            answer(form);
+                        }
+                        catch (Exception ex)
+                        {
+                            answerFailures.Add(ex);
+                            form.Close();
+                        }
                     }
                 }
             };
@@ -83,7 +102,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
 
         public static void Press(Control owner, string text)
         {
-            Button button = All<Button>(owner).First(b => b.Text.Replace("&", "") == text);
+            Button button = All<Button>(owner).First(b => b.Visible && b.Enabled && b.Text.Replace("&", "") == text);
             button.PerformClick();
         }
 
