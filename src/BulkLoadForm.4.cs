@@ -843,7 +843,8 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                     errorMsgBox.Append("A Workspace must be specified.\n\n");  
                 }                
             }
-            else if (string.IsNullOrEmpty(bulkloadForm.cmdlineFile))
+            // The file is checked also when the default workspace was taken above.
+            if (!showErrorMessageBox && string.IsNullOrEmpty(bulkloadForm.cmdlineFile))
             {
                 showErrorMessageBox = true;
                 errorMsgBox.Append("A Bulk Load file must be specified.\n\n");

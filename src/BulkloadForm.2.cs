@@ -1073,6 +1073,11 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
                 if (ws != null)
                 {
+                    // A batch run opens through here directly, without the overload that sets the alias.
+                    if (string.IsNullOrEmpty(WorkspaceAlias))
+                    {
+                        WorkspaceAlias = workspaceAlias;
+                    }
                     wsIdentificationText = string.Format("{0} - {1}", workspaceAlias, ApplicationName);
                     this.Text = wsIdentificationText;
                     status = string.Format("Successfully opened workspace \"{0}\".", workspaceAlias);

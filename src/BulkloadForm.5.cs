@@ -45,11 +45,21 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 				{
 					try
 					{
-						WorkspaceOpen(cmdlineWorkspace, null);
+						bool workspaceOpened = WorkspaceOpen(cmdlineWorkspace, null);
 
 						BulkloadFileInfo fileInfo = new BulkloadFileInfo(Path.GetFullPath(cmdlineFile));
+						// The path is kept apart, since BulkloadFileAdd below may hand back null.
+						string filePath = fileInfo.FullFileName;
 
-						if (cmdlineCommands == clCommands.ExportAllData)
+						// A workspace that is configured but cannot be opened is reported like an unknown
+						// one, rather than left for the export's validation to prompt for another.
+						if (!workspaceOpened)
+						{
+							AddStatusEntry(DateTime.Now, METHOD, "Cannot open Workspace '" + cmdlineWorkspace + "'.");
+							cmdlineErrorCode = 3;
+							cmdlineErrorString = "Cannot open Workspace '" + cmdlineWorkspace + "'.";
+						}
+						else if (cmdlineCommands == clCommands.ExportAllData)
 						{
 							METHOD = "Batch Mode - EXPORT";
 							exportErrorCount = 0;
@@ -83,9 +93,13 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 								// The file is added again after the template copy because fileInfo
 								// was built while the file did not exist yet.
 								fileInfo = BulkloadFileAdd(fileInfo.FullFileName);
-								BulkloadExport(fileInfo, activeDate, true,
-									true, false, true, false,
-									null, false, null);
+								// A file BulkloadFileAdd cannot open is an export error.
+								if (fileInfo != null)
+									BulkloadExport(fileInfo, activeDate, true,
+										true, false, true, false,
+										null, false, null);
+								else
+									exportErrorCount = 1;
 								if (exportErrorCount != 0)
 								{
 									// Keeps a more specific code set earlier; code 1 is only the
@@ -100,7 +114,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 									}
 								}
 							}
-							AddStatusEntry(DateTime.Now, METHOD, "Finished export of file '" + fileInfo.FullFileName + "'.");
+							AddStatusEntry(DateTime.Now, METHOD, "Finished export of file '" + filePath + "'.");
 						}
 
 						else if (cmdlineCommands == clCommands.Import)
@@ -166,11 +180,11 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 											cmdlineErrorString = "Import Failed";
 										}
 									}
-									AddStatusEntry(DateTime.Now, METHOD, "Finished import of file '" + fileInfo.FullFileName + "'.");
+									AddStatusEntry(DateTime.Now, METHOD, "Finished import of file '" + filePath + "'.");
 								}
 								else
 								{
-									AddStatusEntry(DateTime.Now, METHOD, "Cannot complete import operation. File is not a valid bulkload file: '" + fileInfo.FullFileName + "'.");
+									AddStatusEntry(DateTime.Now, METHOD, "Cannot complete import operation. File is not a valid bulkload file: '" + filePath + "'.");
 								}
 							}
 							else

@@ -982,6 +982,12 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
     private void BulkloadForm_Shown(object sender, EventArgs e)
     {
+      // Without a window manager (Mono under Xvfb) a shown form is never activated, so the first
+      // activation, which starts a batch run or auto-connect, is raised here.
+      if (Form.ActiveForm != this)
+      {
+        OnActivated(EventArgs.Empty);
+      }
       // The Getting Started wizard greets the user at start unless the user options hide it. A
       // batch run never shows it.
       if (!optionHideGettingStartedWizard && cmdlineCommands == BulkloadForm.clCommands.Nothing)
