@@ -240,18 +240,8 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
                 Gui.Run(() =>
                 {
                     BulkloadForm form = Workspaces.Show();
-                    StringWriter console = new StringWriter();
-                    TextWriter standard = Console.Out;
-                    Console.SetOut(console);
-                    try
-                    {
-                        Assert.Null(Gui.Call(form, "BulkloadFileAdd", workbook));
-                    }
-                    finally
-                    {
-                        Console.SetOut(standard);
-                    }
-                    Assert.Contains(string.Format("Error Opening Excel File: Failed to open Excel file \"{0}\" because .xlsx file format is not supported.", workbook), console.ToString());
+                    string console = Gui.Console(() => Assert.Null(Gui.Call(form, "BulkloadFileAdd", workbook)));
+                    Assert.Contains(string.Format("Error Opening Excel File: Failed to open Excel file \"{0}\" because .xlsx file format is not supported.", workbook), console);
                     Assert.Empty(form.bulkloadFileNames);
                 });
             }

@@ -90,14 +90,42 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
         /// <summary>Answers message boxes with the caption, keeping their texts.</summary>
         public static List<string> AnswerMessages(string caption, string button, List<string> texts = null)
         {
-            return Answer(caption, form =>
+            return Answer(form => form.GetType().Name == "MessageBoxForm" && form.Text == caption, form =>
             {
                 if (texts != null)
                 {
-                    texts.Add(string.Join("\n", All<Control>(form).Where(c => !(c is Button)).Select(c => c.Text)));
+                    // Mono's message box paints its text, which it keeps in a private field.
+                    texts.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
                 }
                 Press(form, button);
             });
+        }
+
+        /// <summary>Answers Mono's file dialog with the title: types the file name and presses the button.</summary>
+        public static List<string> AnswerFileDialog(string title, string path, string button)
+        {
+            return Answer(title, dialog =>
+            {
+                All<ComboBox>(dialog).First(combo => combo.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                Press(dialog, button);
+            });
+        }
+
+        /// <summary>Runs the action and returns what it wrote to the console.</summary>
+        public static string Console(Action action)
+        {
+            System.IO.StringWriter output = new System.IO.StringWriter();
+            System.IO.TextWriter standard = System.Console.Out;
+            System.Console.SetOut(output);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                System.Console.SetOut(standard);
+            }
+            return output.ToString();
         }
 
         public static void Press(Control owner, string text)
