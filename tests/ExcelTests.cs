@@ -73,8 +73,6 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
 
     public class ExcelJobTests
     {
-        private const string EmptyCopy = "<Workspace><Component Name='Version' /><Component Name='Class' /><Component Name='Unit' /></Workspace>";
-
         [Fact]
         public void WorkbookPreloadedFromAWorkspaceImportsTheSameItemsIntoAnother()
         {
@@ -82,7 +80,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
             using (new ExcelInstalled())
             {
                 Workspaces.Create(folder, "Plant", Workspaces.Plant);
-                Workspaces.Create(folder, "Copy", EmptyCopy);
+                Workspaces.Create(folder, "Copy", Workspaces.Empty);
                 string workbook = folder.File("plant.xlsm");
                 Gui.Run(() =>
                 {
@@ -130,7 +128,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
             using (new ExcelInstalled())
             {
                 Workspaces.Create(folder, "Plant", Workspaces.Plant);
-                Workspaces.Create(folder, "Copy", EmptyCopy);
+                Workspaces.Create(folder, "Copy", Workspaces.Empty);
                 string workbook = folder.File("export.xlsm");
                 Gui.Run(() =>
                 {
@@ -139,15 +137,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
                     DateTime time = Gui.Get<DateTime>(form, "activeDate");
                     List<string> original = BulkLoadFiles.Describe(Workspaces.Repository(form, "Class").Items, time);
                     List<string> created = Gui.AnswerMessages("Confirm Excel File Creation", "Yes");
-                    Gui.Answer("Bulk Load Export Wizard", wizard =>
-                    {
-                        Gui.Press(wizard, "Next >");
-                        Gui.Get<TextBox>(wizard, "textBoxFilename").Text = workbook;
-                        Gui.Press(wizard, "Next >");
-                        Gui.Press(wizard, "Next >");
-                        Gui.Press(wizard, "Finish");
-                    });
-                    Gui.Call(form, "menuItemFileExport_Click", form, EventArgs.Empty);
+                    BulkLoadFiles.ExportWithWizard(form, workbook);
                     Assert.Single(created);
                     Assert.Equal(new[] { "Equipment", "Pump" }, Workbooks.Items(workbook));
 
@@ -189,7 +179,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
             using (new ExcelInstalled())
             {
                 Workspaces.Create(folder, "Plant", Workspaces.Plant);
-                string copy = Workspaces.Create(folder, "Copy", EmptyCopy);
+                string copy = Workspaces.Create(folder, "Copy", Workspaces.Empty);
                 string workbook = folder.File("batch.xlsm");
                 string output;
                 Assert.Equal(0, Batch.Run(folder, out output, "/e", "/w=Plant", "/f=" + workbook));

@@ -52,6 +52,20 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
         }
 
         /// <summary>Waits until no import runs and the form is idle again.</summary>
+        /// <summary>Exports the workspace the way File > Export does, through the wizard's pages.</summary>
+        public static void ExportWithWizard(BulkloadForm form, string path)
+        {
+            Gui.Answer("Bulk Load Export Wizard", wizard =>
+            {
+                Gui.Press(wizard, "Next >");
+                Gui.Get<TextBox>(wizard, "textBoxFilename").Text = path;
+                Gui.Press(wizard, "Next >");
+                Gui.Press(wizard, "Next >");
+                Gui.Press(wizard, "Finish");
+            });
+            Gui.Call(form, "menuItemFileExport_Click", form, EventArgs.Empty);
+        }
+
         public static void WaitForImport(BulkloadForm form)
         {
             Gui.Until(() => Gui.Get<Thread>(form, "importThread") == null && Gui.Get<object>(form, "currentActivity").ToString() == "Idle");
@@ -112,7 +126,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
             using (TestFolder folder = new TestFolder())
             {
                 Workspaces.Create(folder, "Plant", Workspaces.Plant);
-                Workspaces.Create(folder, "Copy", "<Workspace><Component Name='Version' /><Component Name='Class' /><Component Name='Unit' /></Workspace>");
+                Workspaces.Create(folder, "Copy", Workspaces.Empty);
                 string exported = folder.File("plant.xml");
                 Gui.Run(() =>
                 {
@@ -120,15 +134,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
                     Workspaces.Open(form, "Plant");
                     DateTime time = Gui.Get<DateTime>(form, "activeDate");
                     List<string> original = BulkLoadFiles.Describe(Workspaces.Repository(form, "Class").Items.Concat(Workspaces.Repository(form, "Unit").Items), time);
-                    Gui.Answer("Bulk Load Export Wizard", wizard =>
-                    {
-                        Gui.Press(wizard, "Next >");
-                        Gui.Get<TextBox>(wizard, "textBoxFilename").Text = exported;
-                        Gui.Press(wizard, "Next >");
-                        Gui.Press(wizard, "Next >");
-                        Gui.Press(wizard, "Finish");
-                    });
-                    Gui.Call(form, "menuItemFileExport_Click", form, EventArgs.Empty);
+                    BulkLoadFiles.ExportWithWizard(form, exported);
                     Assert.Contains(string.Format("Export: Successfully exported workspace to file \"{0}\".", exported), Workspaces.Log(form));
 
                     Gui.Call(form, "menuItemWorkspaceClose_Click", form, EventArgs.Empty);
@@ -167,14 +173,6 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
 
     public class ImportRuleTests
     {
-        private const string ThreeClasses = @"<Workspace Version='1.0'>
-  <Component Name='Version' />
-  <Component Name='Class'><Item Name='Equipment' Id='1' /><Item Name='Pump' Id='2' /><Item Name='Motor' Id='3' /></Component>
-  <Component Name='Unit' />
-</Workspace>";
-
-        private static readonly DateTime After = new DateTime(2000, 6, 1, 0, 0, 0, DateTimeKind.Utc);
-
         [Theory]
         [InlineData("Standard", "As specified in file", "Equipment,Motor,Pump")]
         [InlineData("Synchronized", "As specified in file", "Equipment,Motor")]
@@ -184,14 +182,14 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
         {
             using (TestFolder folder = new TestFolder())
             {
-                Workspaces.Create(folder, "Plant", ThreeClasses);
+                Workspaces.Create(folder, "Plant", Workspaces.ThreeClasses);
                 string file = BulkLoadFiles.Write(folder, "sync.xml", BulkLoadFiles.Item("Class", "Equipment") + "<Item Component='Class' Name='Pump' Delete='true' />");
                 Gui.Run(() =>
                 {
                     BulkloadForm form = Workspaces.Show();
                     Workspaces.Open(form, "Plant");
                     BulkLoadFiles.Import(form, importType, deletePolicy, file);
-                    Assert.Equal(remaining, string.Join(",", Workspaces.Repository(form, "Class").AsOf(After).Select(i => i.Name).OrderBy(n => n)));
+                    Assert.Equal(remaining, string.Join(",", Workspaces.Repository(form, "Class").AsOf(Workspaces.After).Select(i => i.Name).OrderBy(n => n)));
                 });
             }
         }
@@ -206,7 +204,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
         {
             using (TestFolder folder = new TestFolder())
             {
-                Workspaces.Create(folder, "Plant", ThreeClasses);
+                Workspaces.Create(folder, "Plant", Workspaces.ThreeClasses);
                 string file = BulkLoadFiles.Write(folder, "bad.xml", items + BulkLoadFiles.Item("Class", "Good"));
                 Gui.Run(() =>
                 {
@@ -227,7 +225,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
         {
             using (TestFolder folder = new TestFolder())
             {
-                Workspaces.Create(folder, "Plant", ThreeClasses);
+                Workspaces.Create(folder, "Plant", Workspaces.ThreeClasses);
                 string file = folder.File("other.xml");
                 File.WriteAllText(file, "<Transaction Time='2000-01-02T00:00:00Z' />");
                 Gui.Run(() =>
@@ -249,7 +247,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
         {
             using (TestFolder folder = new TestFolder())
             {
-                Workspaces.Create(folder, "Plant", ThreeClasses);
+                Workspaces.Create(folder, "Plant", Workspaces.ThreeClasses);
                 string file = BulkLoadFiles.Write(folder, "ids.xml",
                     BulkLoadFiles.Item("Unit", "V-1", BulkLoadFiles.Reference("Class", "Valve")) + BulkLoadFiles.Item("Class", "Valve"));
                 Gui.Run(() =>
@@ -269,7 +267,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
         {
             using (TestFolder folder = new TestFolder())
             {
-                Workspaces.Create(folder, "Plant", ThreeClasses);
+                Workspaces.Create(folder, "Plant", Workspaces.ThreeClasses);
                 string file = BulkLoadFiles.Write(folder, "advanced.xml",
                     "<Item Component='Class' Name='Valve' Id='42' Begin='2000-03-01T00:00:00Z' End='2000-09-01T00:00:00Z' />");
                 Gui.Run(() =>

@@ -26,6 +26,17 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
   </Component>
 </Workspace>";
 
+        public const string ThreeClasses = @"<Workspace Version='1.0'>
+  <Component Name='Version' />
+  <Component Name='Class'><Item Name='Equipment' Id='1' /><Item Name='Pump' Id='2' /><Item Name='Motor' Id='3' /></Component>
+  <Component Name='Unit' />
+</Workspace>";
+
+        public const string Empty = "<Workspace><Component Name='Version' /><Component Name='Class' /><Component Name='Unit' /></Workspace>";
+
+        /// <summary>A time after the data of these workspaces and files takes effect.</summary>
+        public static readonly DateTime After = new DateTime(2000, 6, 1, 0, 0, 0, DateTimeKind.Utc);
+
         /// <summary>Writes a workspace folder and lists it in the alias file of the test folder.</summary>
         public static string Create(TestFolder folder, string alias, string workspaceXml)
         {
@@ -60,6 +71,15 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
                 Gui.Press(dialog, "OK");
             });
             Gui.Call(form, "menuItemWorkspaceOpen_Click", form, EventArgs.Empty);
+        }
+
+        /// <summary>Adds an item to the working copy, as an import would, so that there is something to save.</summary>
+        public static void AddValve(BulkloadForm form)
+        {
+            RepositoryItem valve = new RepositoryItem("Class", "Valve") { Id = 9 };
+            valve.Revisions.Add(new ItemRevision(DateTime.MinValue));
+            Repository(form, "Class").Items.Add(valve);
+            Gui.Set(form, "dataImported", true);
         }
 
         public static RepositoryBase Repository(BulkloadForm form, string component)
@@ -120,10 +140,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
                 {
                     BulkloadForm form = Workspaces.Show();
                     Workspaces.Open(form, "Plant");
-                    RepositoryItem valve = new RepositoryItem("Class", "Valve") { Id = 9 };
-                    valve.Revisions.Add(new ItemRevision(DateTime.MinValue));
-                    Workspaces.Repository(form, "Class").Items.Add(valve);
-                    Gui.Set(form, "dataImported", true);
+                    Workspaces.AddValve(form);
                     Gui.Call(form, "menuItemWorkspaceSave_Click", form, EventArgs.Empty);
                     Assert.Contains("Save Workspace: Successfully saved workspace \"Plant\" to the datastore.", Workspaces.Log(form));
                     Assert.Contains("Valve", Workspaces.Committed(path, "Class"));
@@ -262,14 +279,6 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
     {
         private const string Dangling = "Name='Equipment' Id='1' /";
 
-        private static void AddValve(BulkloadForm form)
-        {
-            RepositoryItem valve = new RepositoryItem("Class", "Valve") { Id = 9 };
-            valve.Revisions.Add(new ItemRevision(DateTime.MinValue));
-            Workspaces.Repository(form, "Class").Items.Add(valve);
-            Gui.Set(form, "dataImported", true);
-        }
-
         [Fact]
         public void SaveIsRefusedWhileTheWorkspaceHasValidationErrors()
         {
@@ -280,7 +289,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
                 {
                     BulkloadForm form = Workspaces.Show();
                     Workspaces.Open(form, "Plant");
-                    AddValve(form);
+                    Workspaces.AddValve(form);
                     Gui.Call(form, "menuItemWorkspaceSave_Click", form, EventArgs.Empty);
                     Assert.DoesNotContain("Valve", Workspaces.Committed(path, "Class"));
                     Assert.Single(Workspaces.ValidationRows(form));
@@ -299,7 +308,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
                 {
                     BulkloadForm form = Workspaces.Show();
                     Workspaces.Open(form, "Plant");
-                    AddValve(form);
+                    Workspaces.AddValve(form);
                     List<string> asked = Gui.AnswerMessages("Confirm Committing Invalid Data", "OK");
                     Gui.Call(form, "menuItemWorkspaceSave_Click", form, EventArgs.Empty);
                     Assert.Single(asked);
@@ -318,7 +327,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
                 {
                     BulkloadForm form = Workspaces.Show();
                     Workspaces.Open(form, "Plant");
-                    AddValve(form);
+                    Workspaces.AddValve(form);
                     Workspaces.Repository(form, "Unit").Items.Clear();
                     File.WriteAllText(Path.Combine(path, "workspace.xml"), Workspaces.Plant.Replace("Version='1.0'", "Version='1.1'"));
                     Gui.Call(form, "menuItemWorkspaceSave_Click", form, EventArgs.Empty);
