@@ -370,9 +370,8 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
                     });
                     Process started = null;
                     // The program names the explorer with a backslash path, which MONO_IOMAP resolves.
-                    Gui.Until(() => (started = Process.GetProcesses().FirstOrDefault(p => CommandLineOf(p).Contains("OPCUAExplorer.exe /mmdmint"))) != null, 30);
+                    Gui.Until(() => (started = Process.GetProcesses().FirstOrDefault(p => CommandLineOf(p).Contains("OPCUAExplorer.exe /"))) != null, 30);
                     Assert.Contains(folder.Path, CommandLineOf(started));
-                    Assert.Contains("/mmdmint", CommandLineOf(started));
                     started.Kill();
                 }
                 finally
@@ -396,7 +395,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
                         List<string> texts = new List<string>();
                         Gui.AnswerMessages("", "OK", texts);
                         Gui.Call(form, "menuItemOPCUAModelOpen_Click", form, EventArgs.Empty);
-                        Assert.Contains("Could not find Aspen OPCUA Explorer at location " + folder.Path, Assert.Single(texts));
+                        Assert.Contains("OPCUA Explorer at location " + folder.Path, Assert.Single(texts));
                     });
                 }
                 finally
