@@ -92,7 +92,6 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
         {
             using (new TestFolder())
             {
-                Options.Store(BulkloadForm.OPT_SETTING_HIDE_START_WIZARD, null);
                 Gui.Run(() =>
                 {
                     List<string> shown = Gui.Answer(Title, wizard =>
@@ -127,8 +126,6 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
             using (new TestFolder())
             {
                 Options.Store(BulkloadForm.OPT_IMPORT_DFLT_IMPORT_TYPE, "Standard");
-                Options.Store(BulkloadForm.OPT_IMPORT_WRITE_ERRS_TO_EXCEL, null);
-                Options.Store(BulkloadForm.OPT_SETTING_USE_COLOR, null);
                 Gui.Run(() =>
                 {
                     BulkloadForm form = Workspaces.Show();
@@ -156,7 +153,6 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
                 saved.LoadConfigurationData();
                 Assert.Equal("Do not delete anything", saved.Values[BulkloadForm.OPT_IMPORT_DFLT_DELETE_POLICY]);
                 Assert.Equal("True", saved.Values[BulkloadForm.OPT_WORKSPACE_OPEN_PROMPT]);
-                Options.Store(BulkloadForm.OPT_WORKSPACE_OPEN_PROMPT, null);
             }
         }
     }

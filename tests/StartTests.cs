@@ -35,7 +35,6 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
         {
             using (new TestFolder())
             {
-                Options.Store(BulkloadForm.OPT_SETTING_HIDE_START_WIZARD, null);
                 Gui.Run(() =>
                 {
                     List<string> wizards = Gui.Answer(WizardTitle, wizard => Gui.Press(wizard, "Cancel"));

@@ -197,6 +197,8 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
             Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "bulkload-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path);
             Environment.SetEnvironmentVariable("BULKLOAD_WORKSPACES", Path);
+            // Each test starts from the program's default user options.
+            new PerUserOptions().Flush();
         }
 
         public string Path { get; private set; }
