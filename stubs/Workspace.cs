@@ -547,8 +547,11 @@ namespace Belnelia.Enterprise.Workspace
                     staged.Clear();
                 }
             }
-            File.Copy(preparedFile, FilePath, true);
-            File.Delete(preparedFile);
+            // The prepared file is renamed over the old one, so a reader sees the one or the other,
+            // never a file that is empty or half written. Copying over it in place, Mono truncates
+            // the file first and then fails when a reader (this workspace's watcher, woken by that
+            // very truncation) opened it in between, and the file is left empty.
+            File.Replace(preparedFile, FilePath, null);
             preparedFile = null;
             Action committed = Committed;
             if (committed != null)
