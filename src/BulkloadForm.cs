@@ -816,10 +816,19 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
     public static int Main(string[] args)
     {
       // The AppName property is set before log4net is configured, so appenders whose patterns use
-      // it resolve it from the first event. ConfigureAndWatch reloads the configuration whenever
-      // the "<exe>.config" file changes.
+      // it resolve it from the first event. The configuration is reloaded whenever the
+      // "<exe>.config" file changes. The program keeps that watch itself, not through
+      // ConfigureAndWatch, so that it can stop it before it exits: log4net never stops its own, and
+      // under Mono a watcher thread still blocked on file events can keep the process from ending.
       GlobalContext.Properties["AppName"] = Path.GetFileNameWithoutExtension(Assembly.GetEntryAssembly().Location);
-      XmlConfigurator.ConfigureAndWatch(new FileInfo(Assembly.GetEntryAssembly().Location + ".config"));
+      FileInfo configFile = new FileInfo(Assembly.GetEntryAssembly().Location + ".config");
+      XmlConfigurator.Configure(configFile);
+      FileSystemWatcher configWatcher = new FileSystemWatcher(configFile.DirectoryName, configFile.Name);
+      FileSystemEventHandler reconfigure = (sender, e) => XmlConfigurator.Configure(configFile);
+      configWatcher.Changed += reconfigure;
+      configWatcher.Created += reconfigure;
+      configWatcher.Renamed += (sender, e) => reconfigure(sender, e);
+      configWatcher.EnableRaisingEvents = true;
       LogHelper.Entering(diagnosticLog, Level.Debug, null, "");
       string workspaceUrl = "";
       string hostName = "";
@@ -926,6 +935,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
         MessageBox.Show(ex.ToString());
       }
       LogHelper.Exiting(diagnosticLog, Level.Debug, null, "", 0);
+      configWatcher.Dispose();
       return exitCode;
     }
 
