@@ -810,6 +810,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 // Must force dialog results true for automated bulk load to process.
                 // Set dialog result accordingly so the bulk load completes and doesn't
                 // just wait for user interaction to exit
+                bulkloadForm.Dispose();
                 return 1;
             }
             else if (bulkloadForm.cmdlineCommands == clCommands.Nothing)

@@ -492,8 +492,14 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                                     //Attach this event to the Excel worksheet in order to change the Progress Bar propertly.
                                     AddExcelCellChangeEvent(strFilePath, "Import: Sheet: {0}");
 
-                                    objXml = excelWrapper.ExecuteMacro(strFilePath, "GenerateXmlDoc", parameters);
-                                    RemoveExcelCellChangeEvent();
+                                    try
+                                    {
+                                        objXml = excelWrapper.ExecuteMacro(strFilePath, "GenerateXmlDoc", parameters);
+                                    }
+                                    finally
+                                    {
+                                        RemoveExcelCellChangeEvent();
+                                    }
 
                                     if (objXml is string)
                                     {
@@ -910,16 +916,20 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
                                 StatusBar = msg;
 
-                                if (memStream != null)
-                                    objRC = excelWrapper.ExecuteMacro(fileInfo.Name, "ImportXmlDoc", parameters);
-                                else
-                                    objRC = excelWrapper.ExecuteMacro(fileInfo.Name, "ImportXmlFile", parameters);
+                                try
+                                {
+                                    if (memStream != null)
+                                        objRC = excelWrapper.ExecuteMacro(fileInfo.Name, "ImportXmlDoc", parameters);
+                                    else
+                                        objRC = excelWrapper.ExecuteMacro(fileInfo.Name, "ImportXmlFile", parameters);
 
-                                UpdateProgressBar(0); // reset progress counter
-                                UpdateProgressBar(progressBar, 0); // reset progress counter
-
-
-                                RemoveExcelCellChangeEvent();
+                                    UpdateProgressBar(0); // reset progress counter
+                                    UpdateProgressBar(progressBar, 0); // reset progress counter
+                                }
+                                finally
+                                {
+                                    RemoveExcelCellChangeEvent();
+                                }
                                 ProgressBar.Value = ProgressBar.Maximum;
                                 progressBar.Value = progressBar.Maximum;
 
@@ -940,10 +950,6 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                                     StatusBar = string.Format("Failed to {0} workspace.  See Session Log for more.", strExportOrLoad.ToLower());
                                 }
 
-                                // The temporary file is deleted only on this path. An exception
-                                // thrown earlier leaves it on disk.
-                                if (File.Exists(tempFile))
-                                    File.Delete(tempFile);
                             }
                             else
                             {
@@ -982,6 +988,10 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                     {
                         if (writer != null)
                             writer.Close();
+
+                        // The temporary file of a workbook export is deleted on every path.
+                        if (fileInfo.Type == BulkloadFileType.Workbook && File.Exists(tempFile))
+                            File.Delete(tempFile);
 
                         // This runs even after a failure in the try block. Validation failure and
                         // an empty Name skip it.

@@ -457,11 +457,17 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                         // clear out the Excel file of previous data, if any
                         this.excelWrapper.ExecuteMacro(targetFilename, "ClearInputData", null);
                         // The cell-change handler reports progress only while ImportXmlDoc runs
-                        // and is removed right after it.
+                        // and is removed right after it, also when the macro throws.
                         AddExcelCellChangeEvent(targetFilename, "Writing data to target Excel file: " + targetFilename + ". Sheet: {0}");
                         StatusBar = string.Format("Writing data to target Excel file \"{0}\".", targetFilename);
-                        returnStringObject = excelWrapper.ExecuteMacro(targetFilename, "ImportXmlDoc", args);
-                        RemoveExcelCellChangeEvent();
+                        try
+                        {
+                            returnStringObject = excelWrapper.ExecuteMacro(targetFilename, "ImportXmlDoc", args);
+                        }
+                        finally
+                        {
+                            RemoveExcelCellChangeEvent();
+                        }
 
                         Application.DoEvents();
 
@@ -873,12 +879,13 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                         if (NewWorkbookWizard.CreateFileType.Empty == wizard.FileType)
                         {
                             // The Excel version picks the empty template for an empty workbook;
-                            // for a preloaded one the file's own format picks it.
+                            // for a preloaded one the file's own format picks it. Excel 12 and
+                            // later make .xlsm workbooks, as the wizard names them.
                             if (wizard.InstalledExcelVersion < 12)
                             {
                                 File.Copy(BulkloadTemplateFileEmpty, wizard.FileName, true);
                             }
-                            else if (wizard.InstalledExcelVersion >= 14)
+                            else if (wizard.InstalledExcelVersion >= 12)
                             {
                                 File.Copy(BulkloadTemplateFile2013Empty, wizard.FileName, true);
                             }

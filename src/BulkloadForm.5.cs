@@ -131,7 +131,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 								fileInfo = this.BulkloadFileAdd(fileInfo.FullFileName);
 
 								// BulkloadFileAdd may return null; in that case the import is
-								// reported as invalid and cmdlineErrorCode is left unchanged.
+								// reported as invalid and fails, since nothing was imported.
 								if (fileInfo != null)
 								{
 									AddStatusEntry(DateTime.Now, METHOD, String.Format("ID Assignment Mode: {0}", idAssignmentMode));
@@ -185,6 +185,8 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 								else
 								{
 									AddStatusEntry(DateTime.Now, METHOD, "Cannot complete import operation. File is not a valid bulkload file: '" + filePath + "'.");
+									cmdlineErrorCode = 6;
+									cmdlineErrorString = "Import Failed";
 								}
 							}
 							else
@@ -230,9 +232,9 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 								FileStream fileStream = null;
 								try
 								{
-									// OpenOrCreate does not truncate, so a longer existing log
-									// keeps its old trailing bytes after the new text.
-									fileStream = new FileStream(Path.GetFullPath(cmdlineLogFile), FileMode.OpenOrCreate, FileAccess.Write);
+									// Create truncates an existing log, so none of its old text
+									// is left after the new text.
+									fileStream = new FileStream(Path.GetFullPath(cmdlineLogFile), FileMode.Create, FileAccess.Write);
 									AddText(fileStream, "Bulk Load Processing at " + DateTime.Now.ToLongDateString() + "\n\n");
 									AddText(fileStream, "Processing file '" + cmdlineFile + "' on Workspace '" + cmdlineWorkspace + "'.\n\n");
 									AddText(fileStream, "Status information\n\n");
@@ -262,7 +264,9 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 					catch (Exception ex)
 					{
 						// Any exception from the workspace open or the export or import becomes
-						// exit code 99; only the short string is kept as the message.
+						// exit code 99; only the short string is kept as the message, and the
+						// exception goes to the session log.
+						AddStatusEntry(DateTime.Now, METHOD, "Exception: " + ex.ToString());
 						cmdlineErrorCode = 99;
 						cmdlineErrorString = "Exception Caught: " + ex.ToString();
 						cmdlineErrorString = "Caught Exception";

@@ -187,8 +187,8 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 this.contextMenuFileNewExcel.Enabled = bTemplateExists;
 
                 // The Tag holds the normal tooltip while the item is disabled, and it is restored
-                // here once the item is enabled again. The swap only happens when the Tag already
-                // holds a string.
+                // here once the item is enabled again. The tooltip is saved only while the Tag
+                // does not hold it yet, so the disabled message never replaces it.
                 if (this.menuItemFileNewBulkload.Enabled)
                 {
                     if ((this.menuItemFileNewBulkload.Tag != null) && (this.menuItemFileNewBulkload.Tag is string))
@@ -198,7 +198,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 }
                 else
                 {
-                    if ((this.menuItemFileNewBulkload.Tag != null) && (this.menuItemFileNewBulkload.Tag is string))
+                    if (!(this.menuItemFileNewBulkload.Tag is string))
                     {
                         this.menuItemFileNewBulkload.Tag = this.menuItemFileNewBulkload.ToolTipText;
                     }

@@ -844,10 +844,10 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
           if (ApplicationDeployment.CurrentDeployment.ActivationUri != null)
           {
             string activationUri = ApplicationDeployment.CurrentDeployment.ActivationUri.ToString();
-            // If the URI has no '&', the workspace is taken from args[0]. That throws
-            // IndexOutOfRangeException when args is empty, and the outer catch then shows the
-            // exception text.
-            if (activationUri.IndexOf("&") > 0)
+            // If the URI has no key=value parameter, the workspace is taken from args[0]. That
+            // throws IndexOutOfRangeException when args is empty, and the outer catch then shows
+            // the exception text.
+            if (activationUri.IndexOf("=") > 0)
             {
               // Each key=value pair in the query or fragment is collected. A key may appear more
               // than once, because NameValueCollection keeps every value under the same key.
@@ -1110,7 +1110,10 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
         {
           // The "runas" verb requests elevation, so the user may see a UAC prompt. Declining it
           // raises an exception that the catch below reports.
-          new Process { StartInfo = { FileName = explorerPath, Arguments = "/mmdmint", Verb = "runas" } }.Start();
+          using (Process explorer = new Process { StartInfo = { FileName = explorerPath, Arguments = "/mmdmint", Verb = "runas" } })
+          {
+            explorer.Start();
+          }
         }
       }
       catch (Exception ex)

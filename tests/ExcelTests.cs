@@ -56,10 +56,15 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
         }
 
         /// <summary>Creates a workbook the way File > New Excel Workbook does, with the preload choice given.</summary>
-        public static void CreateWithWizard(BulkloadForm form, string path, string preloadChoice)
+        public static void CreateWithWizard(BulkloadForm form, string path, string preloadChoice, int excelVersion = 0)
         {
             Gui.Answer("Create Bulk Load Excel File Wizard", wizard =>
             {
+                if (excelVersion != 0)
+                {
+                    // As if that Excel version were the one installed.
+                    Gui.Set(wizard, "InstalledExcelVersion", excelVersion);
+                }
                 Gui.Press(wizard, "Next >");
                 Gui.Get<TextBox>(wizard, "txtFilename").Text = path;
                 Gui.Press(wizard, "Next >");
@@ -103,9 +108,10 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
         }
 
         [Theory]
-        [InlineData("radioButtonEmpty", "")]
-        [InlineData("rdbtnPreloadStandard", "Equipment,Material,Unit of Measure")]
-        public void NewWorkbookStartsEmptyOrWithTheStandardData(string choice, string items)
+        [InlineData("radioButtonEmpty", "", 0)]
+        [InlineData("radioButtonEmpty", "", 12)]
+        [InlineData("rdbtnPreloadStandard", "Equipment,Material,Unit of Measure", 0)]
+        public void NewWorkbookStartsEmptyOrWithTheStandardData(string choice, string items, int excelVersion)
         {
             using (TestFolder folder = new TestFolder())
             using (new ExcelInstalled())
@@ -114,7 +120,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
                 Gui.Run(() =>
                 {
                     BulkloadForm form = Workspaces.Show();
-                    Workbooks.CreateWithWizard(form, workbook, choice);
+                    Workbooks.CreateWithWizard(form, workbook, choice, excelVersion);
                     Assert.Equal(items, string.Join(",", Workbooks.Items(workbook)));
                     Assert.Contains(workbook.ToLower(), form.bulkloadFileNames.Keys.Cast<string>());
                 });

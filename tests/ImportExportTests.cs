@@ -240,6 +240,26 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
             }
         }
 
+        [Fact]
+        public void AFileThatCannotBeReadFailsTheImportAndLeavesTheFormIdle()
+        {
+            using (TestFolder folder = new TestFolder())
+            {
+                Workspaces.Create(folder, "Plant", Workspaces.ThreeClasses);
+                string file = BulkLoadFiles.Write(folder, "gone.xml", BulkLoadFiles.Item("Class", "Valve"));
+                Gui.Run(() =>
+                {
+                    BulkloadForm form = Workspaces.Show();
+                    Workspaces.Open(form, "Plant");
+                    Gui.Call(form, "BulkloadFileAdd", file);
+                    File.Delete(file);
+                    Gui.Call(form, "BulkloadImport", form.bulkloadFileNames, false, "Standard", "", false, true, null);
+                    Assert.Contains(Workspaces.Log(form), line => line.StartsWith("Import: Failed to import files during step \"Validating 'gone.xml'\"."));
+                    Assert.Equal("Idle", Gui.Get<object>(form, "currentActivity").ToString());
+                });
+            }
+        }
+
         [Theory]
         [InlineData(BulkloadIdAssignmentMode.DocumentOrder, 4, 5)]
         [InlineData(BulkloadIdAssignmentMode.ProcessingOrder, 5, 4)]
