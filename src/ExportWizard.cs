@@ -288,7 +288,19 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 }
                 else
                 {
-                    string filename = Path.GetFullPath(textBoxFilename.Text.Trim());
+                    string filename;
+                    try
+                    {
+                        filename = Path.GetFullPath(textBoxFilename.Text.Trim());
+                    }
+                    catch (Exception ex)
+                    {
+                        // A name that is not a valid path keeps the user on this page, as typed.
+                        MessageBox.Show(this, "The file name \"" + textBoxFilename.Text.Trim() + "\" is not valid.  " + ex.Message,
+                            "Invalid Path", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        e.AllowPageChange = false;
+                        return;
+                    }
 
                     // Check the filename
                     if (!System.IO.Directory.Exists(Path.GetDirectoryName(filename)))
@@ -479,7 +491,19 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
             // the missing name.
             if (!string.IsNullOrEmpty(textBoxFilename.Text.Trim()))
             {
-                string filename = Path.GetFullPath(textBoxFilename.Text.Trim());
+                string filename;
+                try
+                {
+                    filename = Path.GetFullPath(textBoxFilename.Text.Trim());
+                }
+                catch (Exception ex)
+                {
+                    // A name that is not a valid path is refused like a missing folder.
+                    e.Cancel = true;
+                    MessageBox.Show(this, "The file name \"" + textBoxFilename.Text.Trim() + "\" is not valid.  " + ex.Message,
+                        "Invalid Path", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
 
                 if (!Directory.Exists(Path.GetDirectoryName(filename)))
                 {
@@ -494,8 +518,9 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 bool checkOk = true;
                 string extension = "";
 
-                // Which template must exist depends on fileInfo.Is2013Workbook. Cancelling keeps
-                // focus in the box, so the user cannot tab away until that template is available.
+                // Which template must exist depends on fileInfo.Is2013Workbook; an XML file needs
+                // none. Cancelling keeps focus in the box, so the user cannot tab away until that
+                // template is available.
                 BulkloadFileInfo fileInfo = new BulkloadFileInfo(filename);
 
                 if (fileInfo.Is2013Workbook && BulkloadForm.BulkloadTemplateFile2013Empty == null)
@@ -503,7 +528,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                     checkOk = false;
                     extension = "xlsm";
                 }
-                else if ((fileInfo.Is2013Workbook == false) && BulkloadForm.BulkloadTemplateFileEmpty == null)
+                else if (fileInfo.Type == BulkloadFileType.Workbook && (fileInfo.Is2013Workbook == false) && BulkloadForm.BulkloadTemplateFileEmpty == null)
                 {
                     checkOk = false;
                     extension = "xls";
@@ -551,6 +576,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
             // ActiveDate.
             itemsToExport = dlg.ItemsToExport;
             partialExportFlag = dlg.ExportFlag;
+            dlg.Dispose();
 
             // Update ExportDateTime of Export wizard from control services as date may be changed if Partial export dialog is cancelled.
             ExportDateTime = this.controlServices.ActiveDate;

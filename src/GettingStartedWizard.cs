@@ -367,7 +367,18 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 		{
 			if (!String.IsNullOrEmpty(this.textBoxFilename.Text.Trim()))
 			{
-				string fileName = Path.GetFullPath(textBoxFilename.Text.Trim());
+				string fileName;
+				try
+				{
+					fileName = Path.GetFullPath(textBoxFilename.Text.Trim());
+				}
+				catch (Exception ex)
+				{
+					// A name that is not a valid path is refused like a missing folder.
+					e.Cancel = true;
+					MessageBox.Show(this, String.Format("The file name \"{0}\" is not valid.  {1}", textBoxFilename.Text.Trim(), ex.Message), "Invalid Path", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return;
+				}
 				if (!Directory.Exists(Path.GetDirectoryName(fileName)))
 				{
 					// Cancelling Validating keeps focus in the textbox until the folder exists or

@@ -685,6 +685,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader {
                     Form f = new CopyableMessageBox(info.Comments, info.Name + " - Notes and Comments");
                     f.StartPosition = FormStartPosition.CenterParent;
                     f.ShowDialog();
+                    f.Dispose();
                 }
             }
         }
@@ -843,6 +844,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader {
             if (frm.ShowDialog(this) == DialogResult.OK) {
                 advancedImportOptions = frm.GetAdvancedImportOptons();
             }
+            frm.Dispose();
         }
 
         private void listViewFileList_SelectedIndexChanged(object sender, System.EventArgs e) {

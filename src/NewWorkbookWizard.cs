@@ -166,9 +166,14 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 rdbtnPreloadStandard.Enabled = false;
                 this.toolTip1.SetToolTip(rdbtnPreloadStandard, String.Format("Disabled because {0} cannot be found.", _form.BulkloadDefaultXml));
             }
-            // Workspace preload is offered only while a workspace is open.
+            // Workspace preload is offered only while a workspace is open; without one, and
+            // without the standard data, the empty workbook is the default.
             rdbtnPreloadWorkspace.Enabled = IsWorkspaceOpen;
             labelPreloadWorkspace.Enabled = IsWorkspaceOpen;
+            if (defaultData == rdbtnPreloadWorkspace && !IsWorkspaceOpen)
+            {
+                defaultData = radioButtonEmpty;
+            }
             defaultData.Checked = true;
         }
 
@@ -178,7 +183,18 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
             if (!String.IsNullOrEmpty(txtFilename.Text.Trim()))
             {
                 // A relative name resolves against the process's current directory.
-                string filename = Path.GetFullPath(txtFilename.Text.Trim());
+                string filename;
+                try
+                {
+                    filename = Path.GetFullPath(txtFilename.Text.Trim());
+                }
+                catch (Exception ex)
+                {
+                    // A name that is not a valid path is refused like a missing folder.
+                    e.Cancel = true;
+                    MessageBox.Show(this, String.Format("The file name \"{0}\" is not valid.  {1}", txtFilename.Text.Trim(), ex.Message), "Invalid Path", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
                 if (!Directory.Exists(Path.GetDirectoryName(filename)))
                 {
                     // Cancelling keeps focus in the textbox until the folder exists.
@@ -205,7 +221,9 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 //The user has specified old excel format but new installed excel does not support it.
                 if (extension == ".xls" && InstalledExcelVersion >= 12)
                 {
+                    e.Cancel = true;
                     MessageBox.Show(this, String.Format("Please use '.xlsm' Excel file name extension instead of {0}, since Excel 2007 or later is installed on this computer.", extension), "Excel file extension not supported", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
                 }
 
                 //The user has specified new excel format but the installed older excel does not support it.
@@ -239,8 +257,10 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 }
                 if (isTemplateFile)
                 {
-                    //The filename entered is in valid format.
+                    //The filename entered is in valid format, so Next is enabled again after an
+                    //earlier check turned it off.
                     txtFilename.Text = filename;
+                    advancedWizard1.NextButtonEnabled = true;
                 }
                 else
                 {
@@ -290,6 +310,9 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 }
                 DialogResult result = DialogResult.Yes;
                 string filename = txtFilename.Text.Trim();
+                // A name that does not exist yet makes a new workbook, also after an existing
+                // name was refused.
+                this.IsNewWorkbook = true;
                 if (File.Exists(filename))
                 {
                     // An existing target marks the workbook as not new, and its folder is stored

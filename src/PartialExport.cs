@@ -231,8 +231,9 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "mMDM Editor", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {

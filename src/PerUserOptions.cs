@@ -48,11 +48,16 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
                 // Load the options from the the Isolated Storage file.
                 this.FillCollection(isoStream);
-                isoStream.Close();
             }
             catch (FileNotFoundException)
             {
                 // If it's not found, that's ok. We go with the defaults if we can't find it.
+            }
+            finally
+            {
+                // Closed also when the file cannot be read as options.
+                if (isoStream != null)
+                    isoStream.Close();
             }
         }
 
@@ -78,24 +83,31 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
             // keys and no stale entries.
             isoStream = new IsolatedStorageFileStream(configFile, FileMode.Create, FileAccess.Write, isoStore);
             XmlTextWriter writer = new XmlTextWriter(isoStream, Encoding.ASCII);
-            writer.WriteStartDocument();
-            writer.WriteStartElement("configuration");
-            writer.WriteStartElement("appSettings");
-            // Flush writes the same configuration/appSettings/add layout with key and value
-            // attributes that FillCollection reads back.
-            foreach (string scanKey in values.AllKeys)
+            try
             {
-                writer.WriteStartElement("add");
-                writer.WriteAttributeString("key", scanKey);
-                writer.WriteAttributeString("value", values[scanKey]);
+                writer.WriteStartDocument();
+                writer.WriteStartElement("configuration");
+                writer.WriteStartElement("appSettings");
+                // Flush writes the same configuration/appSettings/add layout with key and value
+                // attributes that FillCollection reads back.
+                foreach (string scanKey in values.AllKeys)
+                {
+                    writer.WriteStartElement("add");
+                    writer.WriteAttributeString("key", scanKey);
+                    writer.WriteAttributeString("value", values[scanKey]);
+                    writer.WriteEndElement();
+                }
                 writer.WriteEndElement();
+                writer.WriteEndElement();
+                writer.WriteEndDocument();
+                writer.Flush();
             }
-            writer.WriteEndElement();
-            writer.WriteEndElement();
-            writer.WriteEndDocument();
-            writer.Flush();
-            writer.Close();
-            isoStream.Close();
+            finally
+            {
+                // Closed also when a write fails, so the file is not left open.
+                writer.Close();
+                isoStream.Close();
+            }
         }
         #endregion Methods
         #region Private Methods

@@ -227,6 +227,74 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
         }
 
         [Fact]
+        public void NewWorkbookWizardRefusesBadNamesThenLoadsTheNewWorkbook()
+        {
+            using (TestFolder folder = new TestFolder())
+            using (new ExcelInstalled())
+            {
+                Workspaces.Create(folder, "Plant", Workspaces.Plant);
+                string existing = Workbooks.Write(folder, "existing.xlsm", "Bulkload Version " + InstallationLocator.FileMajorMinorVersion);
+                Gui.Run(() =>
+                {
+                    BulkloadForm form = Workspaces.Show();
+                    Workspaces.Open(form, "Plant");
+                    List<string> refused = Gui.AnswerMessages("Invalid Path", "OK");
+                    List<string> unsupported = Gui.AnswerMessages("Excel file extension not supported", "OK");
+                    List<string> overwrite = Gui.AnswerMessages("File Exists Warning", "No");
+                    Gui.AnswerFileDialog("Save As", folder.File("old.xls"), "Save");
+                    Gui.Answer("Create Bulk Load Excel File Wizard", wizard =>
+                    {
+                        Gui.Press(wizard, "Next >");
+                        Gui.Press(wizard, "Browse...");
+                        Assert.True(Gui.RefusesName(wizard, "txtFilename", @"\\server"));
+                        Assert.False(Gui.RefusesName(wizard, "txtFilename", existing));
+                        Gui.Press(wizard, "Next >");
+                        Gui.Get<TextBox>(wizard, "txtFilename").Text = folder.File("new.xlsm");
+                        Gui.Press(wizard, "Next >");
+                        Gui.Get<RadioButton>(wizard, "rdbtnPreloadWorkspace").Checked = true;
+                        Gui.Press(wizard, "Next >");
+                        Gui.Press(wizard, "Finish");
+                    });
+                    Gui.Call(form, "menuItemFileNewExcel_Click", form, EventArgs.Empty);
+                    Assert.Equal(new[] { 1, 1, 1 }, new[] { refused.Count, unsupported.Count, overwrite.Count });
+                    Assert.Contains("Load Excel file: Successfully loaded workspace to file \"new.xlsm\".", Workspaces.Log(form));
+                    Assert.Equal(new[] { "Equipment", "Pump" }, Workbooks.Items(folder.File("new.xlsm")));
+                });
+            }
+        }
+
+        [Fact]
+        public void NewWorkbookWithoutStandardDataOrWorkspaceStartsEmpty()
+        {
+            using (TestFolder folder = new TestFolder())
+            using (new ExcelInstalled())
+            {
+                string programFolder = Environment.CurrentDirectory;
+                Gui.Run(() =>
+                {
+                    BulkloadForm form = Workspaces.Show();
+                    object fileType = null;
+                    Gui.Answer("Create Bulk Load Excel File Wizard", wizard =>
+                    {
+                        fileType = Gui.Get<object>(wizard, "FileType");
+                        Gui.Press(wizard, "Cancel");
+                    });
+                    // The standard data is looked for in the current folder, which lacks it.
+                    Environment.CurrentDirectory = folder.Path;
+                    try
+                    {
+                        Gui.Call(form, "menuItemFileNewExcel_Click", form, EventArgs.Empty);
+                    }
+                    finally
+                    {
+                        Environment.CurrentDirectory = programFolder;
+                    }
+                    Assert.Equal(NewWorkbookWizard.CreateFileType.Empty, fileType);
+                });
+            }
+        }
+
+        [Fact]
         public void AnXlsxWorkbookIsRefused()
         {
             using (TestFolder folder = new TestFolder())

@@ -53,11 +53,17 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
 
         /// <summary>Waits until no import runs and the form is idle again.</summary>
         /// <summary>Exports the workspace the way File > Export does, through the wizard's pages.</summary>
-        public static void ExportWithWizard(BulkloadForm form, string path)
+        public static void ExportWithWizard(BulkloadForm form, string path, string refusedName = null)
         {
             Gui.Answer("Bulk Load Export Wizard", wizard =>
             {
                 Gui.Press(wizard, "Next >");
+                if (refusedName != null)
+                {
+                    // The wizard stays on the file page.
+                    Gui.Get<TextBox>(wizard, "textBoxFilename").Text = refusedName;
+                    Gui.Press(wizard, "Next >");
+                }
                 Gui.Get<TextBox>(wizard, "textBoxFilename").Text = path;
                 Gui.Press(wizard, "Next >");
                 Gui.Press(wizard, "Next >");
@@ -134,7 +140,9 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
                     Workspaces.Open(form, "Plant");
                     DateTime time = Gui.Get<DateTime>(form, "activeDate");
                     List<string> original = BulkLoadFiles.Describe(Workspaces.Repository(form, "Class").Items.Concat(Workspaces.Repository(form, "Unit").Items), time);
-                    BulkLoadFiles.ExportWithWizard(form, exported);
+                    List<string> refused = Gui.AnswerMessages("Invalid Path", "OK");
+                    BulkLoadFiles.ExportWithWizard(form, exported, @"\\server");
+                    Assert.Single(refused);
                     Assert.Contains(string.Format("Export: Successfully exported workspace to file \"{0}\".", exported), Workspaces.Log(form));
 
                     Gui.Call(form, "menuItemWorkspaceClose_Click", form, EventArgs.Empty);

@@ -56,7 +56,13 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
                 Gui.Run(() =>
                 {
                     BulkloadForm form = Workspaces.Show();
-                    RunWizard(form, "radioButtonMakeChanges", wizard => Gui.Get<TextBox>(wizard, "textBoxFilename").Text = file);
+                    List<string> refused = Gui.AnswerMessages("Invalid Path", "OK");
+                    RunWizard(form, "radioButtonMakeChanges", wizard =>
+                    {
+                        Assert.True(Gui.RefusesName(wizard, "textBoxFilename", @"\\server"));
+                        Gui.Get<TextBox>(wizard, "textBoxFilename").Text = file;
+                    });
+                    Assert.Single(refused);
                     Assert.Contains(file.ToLower(), form.bulkloadFileNames.Keys.Cast<string>());
                 });
             }

@@ -128,6 +128,16 @@ namespace Belnelia.Enterprise.BPC_BulkLoader.Tests
             return output.ToString();
         }
 
+        /// <summary>Types the name into the wizard's file name box and leaves it; true when the wizard refuses it.</summary>
+        public static bool RefusesName(Form wizard, string box, string name)
+        {
+            TextBox text = Get<TextBox>(wizard, box);
+            text.Text = name;
+            System.ComponentModel.CancelEventArgs leaving = new System.ComponentModel.CancelEventArgs();
+            Call(wizard, "textBoxFilename_Validating", text, leaving);
+            return leaving.Cancel;
+        }
+
         public static void Press(Control owner, string text)
         {
             Button button = All<Button>(owner).First(b => b.Visible && b.Enabled && b.Text.Replace("&", "") == text);
