@@ -158,6 +158,13 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 										}
 										while (importThread != null);
 										AddStatusEntry(DateTime.Now, METHOD, "Import complete.");
+										// A cancelled import (the file's times could not be
+										// checked) imported nothing, so it fails like one with
+										// errors.
+										if (!dataImported)
+										{
+											importErrorCount++;
+										}
 										// Commit happens only when the import raised no errors;
 										// any error leaves the workspace unsaved and sets exit
 										// code 6.
