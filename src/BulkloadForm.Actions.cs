@@ -1154,7 +1154,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
             WorkspaceSave();
             // As with validation, the activity returns to Idle after the save whatever the
             // outcome.
-            this.CurrentActivity = BulkloadForm.BulkloadActivity.Idle;
+            this.CurrentActivity = BulkloadActivity.Idle;
         }
         #endregion
 
@@ -1171,7 +1171,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
             // Idle is restored even when the user declines closing because of uncommitted data, so
             // the UI leaves any intermediate state.
-            this.CurrentActivity = BulkloadForm.BulkloadActivity.Idle;
+            this.CurrentActivity = BulkloadActivity.Idle;
         }
         #endregion
 
@@ -1202,7 +1202,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
         private void menuItemToolsOptions_Click(object sender, System.EventArgs e)
         {
             OptionsWindowOpen();
-            this.CurrentActivity = BulkloadForm.BulkloadActivity.Idle;
+            this.CurrentActivity = BulkloadActivity.Idle;
         }
         #endregion
 

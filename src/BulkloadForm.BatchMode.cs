@@ -606,7 +606,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 {
                     // Sticky flag: once the editor reports a change it stays true until something
                     // else clears it.
-                    advancedEditorChanges = ((editorForm != null) && (editorForm as WinFormBase).Modified);
+                    advancedEditorChanges = ((editorForm != null) && editorForm.Modified);
                 }
                 // Imported data counts only when no activity is running; it needs a commit when it
                 // was validated or when both flags allow invalid data to be saved.
@@ -687,7 +687,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 					{
 						// The access check applies only when the controller implements
 						// IAccessControl and has control enabled.
-						if ( (verrepCtrl as IAccessControl) is IAccessControl access )
+						if (verrepCtrl is IAccessControl access)
 						{
 							if (access.AccessControlEnabled && (!access.AccessCheck(verrepCtrl, StandardPermissionEnum.Read, false)))
 								exception = new Exception("Cannot access the Version component. Please ensure the user account is granted READ access to the Version component.");

@@ -578,14 +578,14 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 htmlHelpMan = new BelneLia.HtmlHelp.StrongNameInvoke.HtmlHelpStrongNameInvoker();
                 if (htmlHelpMan != null)
                 {
-                    helpSource = InstallationLocator.GetHelpStringFromRegistry(BulkloadForm.APP_SHORT_NAME, "HelpSource");
-                    string extractor = InstallationLocator.GetHelpStringFromRegistry(BulkloadForm.APP_SHORT_NAME, "Extractor");
+                    helpSource = InstallationLocator.GetHelpStringFromRegistry(APP_SHORT_NAME, "HelpSource");
+                    string extractor = InstallationLocator.GetHelpStringFromRegistry(APP_SHORT_NAME, "Extractor");
                     // Help is set up only when both the help source and the extractor are
                     // registered; if one is missing nothing is set up and no error is recorded.
                     if (!string.IsNullOrEmpty(helpSource) && !string.IsNullOrEmpty(extractor))
                     {
-                        htmlHelpMan.HtmlHelpInitWrapDisplay(BulkloadForm.PRODUCT_NAME, InstallationLocator.DisplayMajorVersion,
-                            "37.0", helpSource, BulkloadForm.PRODUCT_APP_NAME, extractor, false, true);
+                        htmlHelpMan.HtmlHelpInitWrapDisplay(PRODUCT_NAME, InstallationLocator.DisplayMajorVersion,
+                            "37.0", helpSource, PRODUCT_APP_NAME, extractor, false, true);
                     }
                 }
             }
@@ -805,7 +805,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 errorMsgBox.AppendFormat("Version {0}\n\n", InstallationLocator.ApplicationVersion);
                 errorMsgBox.Append(helpOutputString.ToString());
                 showErrorMessageBox = true;
-                BulkloadForm.MessageBoxShow(errorMsgBox.ToString(), "Help", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBoxShow(errorMsgBox.ToString(), "Help", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
                 // Must force dialog results true for automated bulk load to process.
                 // Set dialog result accordingly so the bulk load completes and doesn't
@@ -856,7 +856,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 errorMsgBox.Append(helpOutputString.ToString());
 
                 // Show the error message box since it was previously determined that it should be shown.
-                BulkloadForm.MessageBoxShow(errorMsgBox.ToString(), "Error in Command Line", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBoxShow(errorMsgBox.ToString(), "Error in Command Line", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 helpOutputString.Append("A command must be specified.\n\n");
 
                 // The form is disposed without ever being run, so no workspace is opened when the

@@ -45,15 +45,15 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
     private int cmdlineErrorCode = 0;
 
-    private string cmdlineErrorString = (string) null;
+    private string cmdlineErrorString = null;
 
-    private string cmdlineWorkspace = (string) null;
+    private string cmdlineWorkspace = null;
 
-    private string cmdlineFile = (string) null;
+    private string cmdlineFile = null;
 
-    private string cmdlineLogFile = (string) null;
+    private string cmdlineLogFile = null;
 
-    private BulkloadForm.clCommands cmdlineCommands = BulkloadForm.clCommands.Nothing;
+    private clCommands cmdlineCommands = clCommands.Nothing;
 
 
     private DateTime T1 = DateTime.Now;
@@ -134,7 +134,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
     private string wsIdentificationText;
 
-    private BulkloadForm.BulkloadActivity currentActivity;
+    private BulkloadActivity currentActivity;
 
     private DateTime activeDate;
 
@@ -502,7 +502,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
       }
     }
 
-    private BulkloadForm.BulkloadActivity CurrentActivity
+    private BulkloadActivity CurrentActivity
     {
       get
       {
@@ -764,7 +764,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
       toolStripStatusLabelActiveDate.Text = activeDate.ToLocalTime().ToString("G");
       validationExceptionViewer1.Dock = DockStyle.Fill;
       // This runs last so that CheckControls sees the options and active date already loaded.
-      CurrentActivity = BulkloadForm.BulkloadActivity.Idle;
+      CurrentActivity = BulkloadActivity.Idle;
       this.Text = ApplicationName;
     }
 
@@ -778,7 +778,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
       }
       // The Getting Started wizard greets the user at start unless the user options hide it. A
       // batch run never shows it.
-      if (!optionHideGettingStartedWizard && cmdlineCommands == BulkloadForm.clCommands.Nothing)
+      if (!optionHideGettingStartedWizard && cmdlineCommands == clCommands.Nothing)
       {
         LaunchWizard_GettingStarted();
       }
@@ -792,16 +792,16 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
       if (!appStarted)
       {
         appStarted = true;
-        if (cmdlineCommands != BulkloadForm.clCommands.Nothing)
+        if (cmdlineCommands != clCommands.Nothing)
         {
-          BulkloadForm.BatchRunDel batchRun = new BulkloadForm.BatchRunDel(BatchRun);
+          BatchRunDel batchRun = new BatchRunDel(BatchRun);
           // BeginInvoke defers the batch run until after the activation handler returns, so the
           // form is fully shown before work starts.
           this.BeginInvoke(batchRun);
         }
         else if (string.IsNullOrEmpty(workspaceAlias) && autoConnect)
         {
-          BulkloadForm.AutoConnectDel autoConnectCall = new BulkloadForm.AutoConnectDel(AutoConnect);
+          AutoConnectDel autoConnectCall = new AutoConnectDel(AutoConnect);
           this.BeginInvoke(autoConnectCall);
         }
       }
@@ -838,7 +838,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
       {
         if (openFileDialog1.ShowDialog(this) == DialogResult.OK)
         {
-          CurrentActivity = BulkloadForm.BulkloadActivity.FileOpen;
+          CurrentActivity = BulkloadActivity.FileOpen;
           string[] fileNames = openFileDialog1.FileNames;
           if (fileNames.Length != 0)
           {
@@ -864,7 +864,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
       }
       finally
       {
-        CurrentActivity = BulkloadForm.BulkloadActivity.Idle;
+        CurrentActivity = BulkloadActivity.Idle;
       }
     }
 
@@ -900,7 +900,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
       }
       finally
       {
-        CurrentActivity = BulkloadForm.BulkloadActivity.Idle;
+        CurrentActivity = BulkloadActivity.Idle;
       }
     }
 
@@ -1066,7 +1066,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
             {
               // The notes come from a macro inside the workbook. Anything other than a non-empty
               // string leaves comment as null.
-              object notes = excelWrapper.ExecuteMacro(fileName, "GetNotesAndComments", (object[]) null);
+              object notes = excelWrapper.ExecuteMacro(fileName, "GetNotesAndComments", null);
               string notesXml = notes as string;
               if (!string.IsNullOrEmpty(notesXml))
               {
