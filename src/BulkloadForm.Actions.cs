@@ -124,7 +124,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                         // already set is kept, so the generic message only fills an empty one.
                         if (this.exportErrorCount != 0)
                         {
-                            this.cmdlineErrorCode = 5;
+                            this.cmdlineErrorCode = (int)ConsoleModeErrors.ErrorLoadingExcelFile;
                             if (String.IsNullOrEmpty(this.cmdlineErrorString))
                             {
                                 this.cmdlineErrorString = "Excel Workbook Export Error";

@@ -56,7 +56,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 						if (!workspaceOpened)
 						{
 							AddStatusEntry(DateTime.Now, METHOD, "Cannot open Workspace '" + cmdlineWorkspace + "'.");
-							cmdlineErrorCode = 3;
+							cmdlineErrorCode = (int)ConsoleModeErrors.InvalidWorkspace;
 							cmdlineErrorString = "Cannot open Workspace '" + cmdlineWorkspace + "'.";
 						}
 						else if (cmdlineCommands == clCommands.ExportAllData)
@@ -83,7 +83,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 									// export and keeps code 5 from being replaced by the generic
 									// code 1.
 									exportErrorCount = 1;
-									cmdlineErrorCode = 5;
+									cmdlineErrorCode = (int)ConsoleModeErrors.ErrorLoadingExcelFile;
 									cmdlineErrorString = String.Format("Referenced export file '{0}' does not exist. Unable to locate Bulkload Template file used to create a Bulkload XLS file.", fileInfo.FullFileName);
 								}
 							}
@@ -104,9 +104,9 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 								{
 									// Keeps a more specific code set earlier; code 1 is only the
 									// fallback for an export that failed without one.
-									if (cmdlineErrorCode == 0)
+									if (cmdlineErrorCode == (int)ConsoleModeErrors.NormalExit)
 									{
-										cmdlineErrorCode = 1;
+										cmdlineErrorCode = (int)ConsoleModeErrors.ErrorExit;
 									}
 									if (string.IsNullOrEmpty(cmdlineErrorString))
 									{
@@ -181,7 +181,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 									}
 									if (importErrorCount != 0)
 									{
-										cmdlineErrorCode = 6;
+										cmdlineErrorCode = (int)ConsoleModeErrors.ImportFailed;
 										if (string.IsNullOrEmpty(cmdlineErrorString))
 										{
 											cmdlineErrorString = "Import Failed";
@@ -192,7 +192,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 								else
 								{
 									AddStatusEntry(DateTime.Now, METHOD, "Cannot complete import operation. File is not a valid bulkload file: '" + filePath + "'.");
-									cmdlineErrorCode = 6;
+									cmdlineErrorCode = (int)ConsoleModeErrors.ImportFailed;
 									cmdlineErrorString = "Import Failed";
 								}
 							}
@@ -201,13 +201,13 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 								if (string.IsNullOrEmpty(fileInfo.FullFileName))
 								{
 									AddStatusEntry(DateTime.Now, METHOD, "File name is blank");
-									cmdlineErrorCode = 4;
+									cmdlineErrorCode = (int)ConsoleModeErrors.BlankFileName;
 									cmdlineErrorString = "File Name was blank.";
 								}
 								else
 								{
 									AddStatusEntry(DateTime.Now, METHOD, String.Format("File Not Found. '{0}'", fileInfo.FullFileName));
-									cmdlineErrorCode = 2;
+									cmdlineErrorCode = (int)ConsoleModeErrors.InvalidFileName;
 									cmdlineErrorString = "Invalid File Name";
 								}
 							}
@@ -216,7 +216,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 						else
 						{
 							AddStatusEntry(DateTime.Now, METHOD, "Unknown command");
-							cmdlineErrorCode = 10;
+							cmdlineErrorCode = (int)ConsoleModeErrors.UnKnownCommand;
 							cmdlineErrorString = "Unknown Bulk Load command";
 						}
 
@@ -255,7 +255,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 								{
 									AddStatusEntry(DateTime.Now, METHOD, "Failed to write to '" + cmdlineLogFile + "'.");
 									AddStatusEntry(DateTime.Now, METHOD, "Exception: " + ex.Message);
-									cmdlineErrorCode = 98;
+									cmdlineErrorCode = (int)ConsoleModeErrors.CommandLogWriteError;
 									cmdlineErrorString = "Error writing Command Log File";
 								}
 								finally
@@ -274,7 +274,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 						// exit code 99; only the short string is kept as the message, and the
 						// exception goes to the session log.
 						AddStatusEntry(DateTime.Now, METHOD, "Exception: " + ex.ToString());
-						cmdlineErrorCode = 99;
+						cmdlineErrorCode = (int)ConsoleModeErrors.CaughtException;
 						cmdlineErrorString = "Exception Caught: " + ex.ToString();
 						cmdlineErrorString = "Caught Exception";
 					}
@@ -282,7 +282,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 				else
 				{
 					AddStatusEntry(DateTime.Now, METHOD, "Unknown Workspace '" + cmdlineWorkspace + "'.");
-					cmdlineErrorCode = 3;
+					cmdlineErrorCode = (int)ConsoleModeErrors.InvalidWorkspace;
 					cmdlineErrorString = "Unknown Workspace '" + cmdlineWorkspace + "'.";
 				}
 			}
@@ -291,7 +291,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 				// This branch is reached when the workspace argument is empty, although it reports
 				// a blank file name with code 4.
 				AddStatusEntry(DateTime.Now, METHOD, "File name is blank");
-				cmdlineErrorCode = 4;
+				cmdlineErrorCode = (int)ConsoleModeErrors.BlankFileName;
 				cmdlineErrorString = "File name is blank";
 			}
 

@@ -718,7 +718,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
             bulkloadForm.AddStatusEntry(DateTime.Now, "Initialization", string.Format("AtOdmBulkloadConsole Version: {0}. Built: {1}.", Belnelia.Enterprise.InstallationLocator.FullVersion, File.GetCreationTime(location)));
 
             // Initialize the error code to no error.
-            bulkloadForm.cmdlineErrorCode = 0;
+            bulkloadForm.cmdlineErrorCode = (int)ConsoleModeErrors.NormalExit;
             bulkloadForm.cmdlineErrorString = "";
 
             // Capture the command line options then process them.
@@ -811,7 +811,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 // Set dialog result accordingly so the bulk load completes and doesn't
                 // just wait for user interaction to exit
                 bulkloadForm.Dispose();
-                return 1;
+                return (int)ConsoleModeErrors.ErrorExit;
             }
             else if (bulkloadForm.cmdlineCommands == clCommands.Nothing)
             {
@@ -862,7 +862,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 // The form is disposed without ever being run, so no workspace is opened when the
                 // command line is incomplete.
                 bulkloadForm.Dispose();
-                return 1;
+                return (int)ConsoleModeErrors.ErrorExit;
             }
 
             // Run the windows application and perform all of the functionality as running the application normally.
@@ -871,7 +871,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
             //
             // Returning the error code as the completion status of the call of the application.
             //
-            if (bulkloadForm.cmdlineErrorCode != 0)
+            if (bulkloadForm.cmdlineErrorCode != (int)ConsoleModeErrors.NormalExit)
             {
                 Console.WriteLine("Error running Bulk Loader from the command line.");
                 Console.WriteLine("Error Number: " + bulkloadForm.cmdlineErrorCode);
@@ -883,7 +883,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
             else
             {
                 Console.WriteLine("Successfully executed Bulk Loader from the command line.");
-                return 0;
+                return (int)ConsoleModeErrors.NormalExit;
             }
         }
 

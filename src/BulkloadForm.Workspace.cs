@@ -953,7 +953,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                                     BulkloadFileRemove(newFileInfo);
                                     // Export errors set command-line error code 5 and keep any
                                     // earlier error text.
-                                    cmdlineErrorCode = 5;
+                                    cmdlineErrorCode = (int)ConsoleModeErrors.ErrorLoadingExcelFile;
                                     if (string.IsNullOrEmpty(cmdlineErrorString))
                                         cmdlineErrorString = "Excel Workbook Load Error";
                                     AddStatusEntry(System.DateTime.Now, creationAction, string.Format("Failed to load Excel file \"{0}\" due to export errors in the workspace.", 

@@ -703,7 +703,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
           catch (Exception ex)
           {
             Console.WriteLine("Exception caught while processing in batch mode.  Exception: " + ex.Message);
-            exitCode = 1;
+            exitCode = (int)ConsoleModeErrors.ErrorExit;
           }
         }
       }
