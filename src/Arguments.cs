@@ -9,8 +9,8 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 	{
 		public Arguments(string[] args)
 		{
-			string text = null;
-			char[] array = new char[]
+			string switchName = null;
+			char[] quotes = new char[]
 			{
 				'"',
 				'\''
@@ -22,16 +22,16 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 				{
 					// A bare token overwrites the previous switch's value; tokens before any
 					// switch are dropped.
-					if (text != null)
+					if (switchName != null)
 					{
-						base[text] = input.Trim(array);
+						base[switchName] = input.Trim(quotes);
 					}
 				}
 				else
 				{
-					text = match.Groups["name"].Value;
+					switchName = match.Groups["name"].Value;
 					// Add throws if a switch name repeats.
-					base.Add(text, match.Groups["value"].Value.Trim(array));
+					base.Add(switchName, match.Groups["value"].Value.Trim(quotes));
 				}
 			}
 		}

@@ -53,8 +53,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 		{
 			get
 			{
-				string result = Path.GetFileName(fullFileName);
-				return result;
+				return Path.GetFileName(fullFileName);
 			}
 		}
 
@@ -62,11 +61,11 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 		{
 			get
 			{
-				string text = Path.GetExtension(fullFileName).ToLower();
+				string extension = Path.GetExtension(fullFileName).ToLower();
 				BulkloadFileType result;
 				// Only .xls and .xlsm count as workbooks; any other extension, including none or
 				// .xlsx, is treated as XML.
-				if (text == ".xls" || text == ".xlsm")
+				if (extension == ".xls" || extension == ".xlsm")
 				{
 					result = BulkloadFileType.Workbook;
 				}
@@ -114,8 +113,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 			get
 			{
 				// Returns the containing folder: C:\data\a.xls gives C:\data.
-				string directoryName = Path.GetDirectoryName(fullFileName);
-				return directoryName;
+				return Path.GetDirectoryName(fullFileName);
 			}
 		}
 
