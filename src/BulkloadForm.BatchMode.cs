@@ -479,9 +479,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 		private void RegisterTiming(String msg)
 		{
             System.Text.StringBuilder builder = new System.Text.StringBuilder();
-            // T1 and T2 are fields here, not the loop variables of the same names in
-            // CheckImportTimes.
-            TimeSpan span = T2 - T1;
+            TimeSpan span = timingEnd - timingStart;
             builder.AppendFormat(msg, span.ToString());
         }
 		#endregion
@@ -755,12 +753,12 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 			// when the user picks Yes for files with different dates.
 			DateTime defaultTime = new DateTime(2000, 1, 2);
 
-			DateTime[] T = GetImportTimes(xmlStrings);
-			foreach (DateTime T1 in T)
+			DateTime[] importTimes = GetImportTimes(xmlStrings);
+			foreach (DateTime importTime in importTimes)
 			{
 				// Any unreadable time returns true, which callers read as cancel, so the import
 				// stops.
-				if (T1 == DateTime.MinValue)
+				if (importTime == DateTime.MinValue)
 				{
 					return true;	// Just in case GetImportTimes fails at reading the time.
 				}
@@ -768,25 +766,25 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
 			StringBuilder sb = new StringBuilder();
 			// An empty array throws here; callers must pass at least one XML string.
-			DateTime T0 = T[0];
-			if (T.Length > 1)
+			DateTime firstTime = importTimes[0];
+			if (importTimes.Length > 1)
 			{
 				bool sameTime = true;
 				bool sameDate = true;
 				bool onMidnight = true;
 
 				// Test to see if all time stamps match.
-				for (int i = 1; i < T.Length; i++)
+				for (int i = 1; i < importTimes.Length; i++)
 				{
-					if (T[i] != T0)
+					if (importTimes[i] != firstTime)
 					{
 						sameTime = false;
 					}
-					if (T[i].Date != T0.Date)
+					if (importTimes[i].Date != firstTime.Date)
 					{
 						sameDate = false;
 					}
-					if (T[i].TimeOfDay != defaultTime.TimeOfDay)
+					if (importTimes[i].TimeOfDay != defaultTime.TimeOfDay)
 					{
 						onMidnight = false;
 					}
@@ -800,9 +798,9 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 						// Ask the question about changing the import time to midnight.
 						// Notify the user that the files do not share the same import time.
 						sb.AppendFormat("The selected import files have import dates of\n");
-						foreach (DateTime T1 in T)
+						foreach (DateTime importTime in importTimes)
 						{
-							sb.AppendFormat("  {0} GMT\n", T1.ToString());
+							sb.AppendFormat("  {0} GMT\n", importTime.ToString());
 						}
 						sb.AppendFormat("\nAll of the imported data in each file will begin its existence at the time specified in the file. ");
 						sb.AppendFormat("Most users would like the imported data to all begin at the same time.\n\n");
@@ -831,9 +829,9 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 						// Batch mode cannot ask, so it only writes the times to the console and
 						// imports them unchanged.
 						Console.WriteLine("Importing data at times that don't match midnight on the local machine.");
-						foreach (DateTime T1 in T)
+						foreach (DateTime importTime in importTimes)
 						{
-							Console.WriteLine("  " + T1.ToString());
+							Console.WriteLine("  " + importTime.ToString());
 						}
 					}
 
@@ -845,9 +843,9 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 						if (!runningBatchMode)
 						{
 							sb.AppendFormat("The selected import files have import dates of\n");
-							foreach (DateTime T1 in T)
+							foreach (DateTime importTime in importTimes)
 							{
-								sb.AppendFormat("  {0} GMT\n", T1.ToString());
+								sb.AppendFormat("  {0} GMT\n", importTime.ToString());
 							}
 							sb.AppendFormat("\nAll of the imported data in each file will begin its existence at the time specified in the file. ");
 							sb.AppendFormat("Most users would like for the data to begin at midnight localtime on the day they are importing.\n\n");
@@ -872,9 +870,9 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 					else
 					{
 							Console.WriteLine("Importing data at times that don't match midnight on the local machine.");
-						foreach (DateTime T1 in T)
+						foreach (DateTime importTime in importTimes)
 						{
-							Console.WriteLine("  " + T1.ToString());
+							Console.WriteLine("  " + importTime.ToString());
 					}
 				}
 					}
@@ -882,11 +880,11 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 			}
 			else
 			{
-				if (T0.TimeOfDay != defaultTime.TimeOfDay)
+				if (firstTime.TimeOfDay != defaultTime.TimeOfDay)
 				{
 					if (!runningBatchMode)
 					{
-						sb.AppendFormat("The selected import file has an import date of\n  {0} GMT\n\n", T0);
+						sb.AppendFormat("The selected import file has an import date of\n  {0} GMT\n\n", firstTime);
 						sb.AppendFormat("All of the imported data will begin its existence at this time. ");
 						sb.AppendFormat("Most users would like for the data to begin at midnight localtime on the day they are importing, ");
 						sb.AppendFormat("which would be {0}.\n\nIf you would like to have the import time changed to {1} select 'Yes'.\n", DateTime.Today.Date, DateTime.Today.Date);
@@ -911,7 +909,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 					else
 					{
 						Console.WriteLine("Importing data at times that don't match midnight on the local machine.");
-						Console.WriteLine("  " + T0.ToString());
+						Console.WriteLine("  " + firstTime.ToString());
 					}
 
 				}

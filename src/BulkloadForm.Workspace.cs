@@ -123,7 +123,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                     }
                 }
 
-                T2 = System.DateTime.Now;
+                timingEnd = System.DateTime.Now;
                 RegisterTiming("Object Validation Time. {0} ms.");
 
                 Application.DoEvents();

@@ -56,9 +56,9 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
     private clCommands cmdlineCommands = clCommands.Nothing;
 
 
-    private DateTime T1 = DateTime.Now;
+    private DateTime timingStart = DateTime.Now;
 
-    private DateTime T2;
+    private DateTime timingEnd;
 
     private bool colorsEnabled;
 
