@@ -827,7 +827,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 this.menuItemFileClose.DropDownItems.Add(this.menuItemCloseFileSep);
 
                 // Add files
-                int iMeuNum = 1;
+                int menuNumber = 1;
 
                 foreach (BulkloadFileInfo fileInfo in this.bulkloadFileNames.Values)
                 {
@@ -836,13 +836,13 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                     // At most nine files are listed, numbered &1 to &9 so that each gets a
                     // single-digit keyboard accelerator. The counter starts at 1, so the second
                     // branch always applies to the files that are listed.
-                    if (iMeuNum >= 10)
+                    if (menuNumber >= 10)
                     {
                         break;
                     }
-                    else if (iMeuNum >= 1)
+                    else if (menuNumber >= 1)
                     {
-                        strNum = "&" + iMeuNum.ToString() + " "; 
+                        strNum = "&" + menuNumber.ToString() + " "; 
                     }
 
                     ToolStripItem toolStripItem = this.menuItemFileClose.DropDownItems.Add(strNum + fileInfo.Name);
@@ -851,7 +851,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                     // back and closes.
                     toolStripItem.Tag = fileInfo;
 
-                    iMeuNum++;
+                    menuNumber++;
                 }
             }
         }
@@ -875,26 +875,26 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 this.closeToolStripMenuItem.DropDownItems.Add(this.closeToolStripMenuItemSep);
 
                 // Add files
-                int iMeuNum = 1;
+                int menuNumber = 1;
 
                 foreach (BulkloadFileInfo fileInfo in this.bulkloadFileNames.Values)
                 {
                     string strNum = "";
 
-                    if (iMeuNum >= 10)
+                    if (menuNumber >= 10)
                     {
                         break;
                     }
-                    else if (iMeuNum >= 1)
+                    else if (menuNumber >= 1)
                     {
-                        strNum = "&" + iMeuNum.ToString() + " ";
+                        strNum = "&" + menuNumber.ToString() + " ";
                     }
 
                     ToolStripItem toolStripItem = this.closeToolStripMenuItem.DropDownItems.Add(strNum + fileInfo.Name);
                     toolStripItem.Click += new System.EventHandler(this.bulkloadFileCloseMenuItem_Click);
                     toolStripItem.Tag = fileInfo;
 
-                    iMeuNum++;
+                    menuNumber++;
                 }
             }
         }

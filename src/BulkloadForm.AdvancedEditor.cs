@@ -55,10 +55,10 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                         // One macro call per spreadsheet that collected errors. A failure on one
                         // file is logged and the loop moves on, so the remaining files are still
                         // updated.
-                        foreach (ImportErrorWriter eW in errorWriters.Values)
+                        foreach (ImportErrorWriter errorWriter in errorWriters.Values)
                         {
-                            excelFile   = eW.FileName;
-                            args[0]     = eW.ErrorString;
+                            excelFile   = errorWriter.FileName;
+                            args[0]     = errorWriter.ErrorString;
                             try
                             {
                                 StatusBar = string.Format("Updating Excel file '{0}' with error information.", excelFile);

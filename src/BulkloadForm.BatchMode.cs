@@ -40,8 +40,8 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 			// Run study.
 			if (string.IsNullOrEmpty(cmdlineWorkspace) == false)
 			{
-				string sws = WorkspaceConfigurationUtility.GetWorkspacePath(cmdlineWorkspace);
-				if (!string.IsNullOrEmpty(sws))
+				string workspacePath = WorkspaceConfigurationUtility.GetWorkspacePath(cmdlineWorkspace);
+				if (!string.IsNullOrEmpty(workspacePath))
 				{
 					try
 					{

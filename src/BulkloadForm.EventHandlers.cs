@@ -318,18 +318,18 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 //
                 // Create a Common Dialog class, and fill with information:  details
                 // from the application, and modules.
-                Belnelia.Enterprise.CommonDialogs.AspenAbout aa = new Enterprise.CommonDialogs.AspenAbout();
+                Belnelia.Enterprise.CommonDialogs.AspenAbout aboutDialog = new Enterprise.CommonDialogs.AspenAbout();
                 var loadedAssemblies = AppDomain.CurrentDomain.GetAssemblies();
                 // Assemblies whose names start with any of these prefixes are left out of the
                 // module list, so only product and third-party modules are shown.
                 var filteredAssemblies = Filter(loadedAssemblies, "System", "Microsoft", "Presentation", "mscorlib");
-                aa.Modules = filteredAssemblies.Select(assembly => new Enterprise.CommonDialogs.ModuleInfo()
+                aboutDialog.Modules = filteredAssemblies.Select(assembly => new Enterprise.CommonDialogs.ModuleInfo()
                 {
                     Name = assembly.GetName().Name,
                     AssemblyVersion = assembly.GetName().Version.ToString(),
                     ReferenceFileVersion = assembly.Location
                 }).ToArray();
-                aa.ProductName = ProductAppName;
+                aboutDialog.ProductName = ProductAppName;
 
                 // Load the icon for the product.
                 System.IO.Stream stream = null;
@@ -345,12 +345,12 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                 // is optional.
                 if (stream != null)
                 {
-                    aa.ProductIcon = BitmapFrame.Create(stream);
+                    aboutDialog.ProductIcon = BitmapFrame.Create(stream);
                 }
 
-                aa.ProductVersion = InstallationLocator.MajorMinorVersion;
-                aa.FileVersion = InstallationLocator.FileFullVersion;
-                aa.Show(this);
+                aboutDialog.ProductVersion = InstallationLocator.MajorMinorVersion;
+                aboutDialog.FileVersion = InstallationLocator.FileFullVersion;
+                aboutDialog.Show(this);
             }
         }
 

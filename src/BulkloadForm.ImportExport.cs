@@ -1017,14 +1017,14 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
         public bool WorkspaceOpen(string workspaceAlias, IWorkspaceVersionInformation workspaceVersionIdentifier, bool workOffline)
         {
 
-            string workspacelAlias;
+            string selectedAlias;
             if (workspaceVersionIdentifier != null)
             {
-                workspacelAlias = workspaceVersionIdentifier.Name;
+                selectedAlias = workspaceVersionIdentifier.Name;
             }
             else
             {
-                workspacelAlias = workspaceAlias;
+                selectedAlias = workspaceAlias;
             }
             // CheckNonCommittedData decides whether the current workspace may be replaced. When it
             // is false, nothing is closed and a message is shown.
@@ -1033,12 +1033,12 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
             if (success)
             {
                 WorkspaceClose(false);
-                this.workspaceAlias = workspacelAlias;
+                this.workspaceAlias = selectedAlias;
                 this.workOffline = workOffline;
                 success = WorkspaceOpen(workspaceAlias, workspaceVersionIdentifier);
             }
             else
-                MessageBoxShow(string.Format("Workspace \"{0}\" is already open.", workspacelAlias), "Open Workspace", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBoxShow(string.Format("Workspace \"{0}\" is already open.", selectedAlias), "Open Workspace", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
             return success;
         }

@@ -705,18 +705,18 @@ namespace Belnelia.Enterprise.BPC_BulkLoader {
                 text += "    Import type: " + ImportType + "\n";
                 if (ImportType != "Standard")
                     text += "    Delete policy: " + DeletePolicy + "\n";
-                var aoIO = GetAdvancedImportOptions();
+                var importOptions = GetAdvancedImportOptions();
                 // The advanced section appears only when UseImportIDs is set. With it off, the
                 // GUID and time settings are not listed.
-                if (aoIO != null && aoIO.UseImportIDs) {
+                if (importOptions != null && importOptions.UseImportIDs) {
                     text += "    Advanced Import Options:\n";
-                    text += "      Use Assigned ID:    " + (aoIO.UseImportIDs ? "Yes" : "No") + "\n";
-                    text += "      Use Assigned GUID:  " + (aoIO.UseImportGuids ? "Yes" : "No") + "\n";
-                    text += "      Use Assigned Times: " + (aoIO.UseImportTimes ? "Yes" : "No") + "\n";
-                    if (aoIO.UseImportTimes) {
-                        text += "        BeginTime: " + (aoIO.TimeBeginMode == AdvancedImportTimeMode.BeginAsDateTime ?
+                    text += "      Use Assigned ID:    " + (importOptions.UseImportIDs ? "Yes" : "No") + "\n";
+                    text += "      Use Assigned GUID:  " + (importOptions.UseImportGuids ? "Yes" : "No") + "\n";
+                    text += "      Use Assigned Times: " + (importOptions.UseImportTimes ? "Yes" : "No") + "\n";
+                    if (importOptions.UseImportTimes) {
+                        text += "        BeginTime: " + (importOptions.TimeBeginMode == AdvancedImportTimeMode.BeginAsDateTime ?
                             "Use Active DateTime" : "Use Begin Time") + "\n";
-                        text += "        EndTime:   " + (aoIO.TimeEndMode == AdvancedImportTimeMode.EndAsEndTime ?
+                        text += "        EndTime:   " + (importOptions.TimeEndMode == AdvancedImportTimeMode.EndAsEndTime ?
                             "Use End Time" : "Use Max Time") + "\n";
                     }
                 }
