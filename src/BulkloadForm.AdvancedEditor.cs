@@ -198,8 +198,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
         static DialogResult MessageBoxShow(IWin32Window owner, string Text, string Heading, MessageBoxButtons button, MessageBoxIcon icon)
         {
             Console.WriteLine(Heading + ": " + Text);
-            DialogResult result = DialogResult.OK;
-            return result;
+            return DialogResult.OK;
         }
         /// <summary>
         /// Show a message box dialog with a selectable button and icon.
@@ -213,8 +212,7 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
         static DialogResult MessageBoxShow(string Text, string Heading, MessageBoxButtons button, MessageBoxIcon icon)
         {
             Console.WriteLine(Heading + ": " + Text);
-            DialogResult result = DialogResult.OK;
-            return result;
+            return DialogResult.OK;
         }
         #endregion
 

@@ -887,9 +887,8 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                                     // write UTF-8.
                                     MemoryStream memReader = new MemoryStream(memStream.GetBuffer(), 0, (int)memStream.Length);
                                     StreamReader customReader = new StreamReader(memReader, System.Text.Encoding.UTF8);
-                                    string text = customReader.ReadToEnd();
+                                    parameters[0] = customReader.ReadToEnd();
                                     customReader.Close();
-                                    parameters[0] = text;
                                 }
                                 else
                                     parameters[0] = tempFile;

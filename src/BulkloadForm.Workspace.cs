@@ -262,8 +262,6 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                             ((Repository.RepositoryBase)repoController.GetRepository(null)).InitializeForUpdate();
                         }
 
-                        TimeSpan maxDbTransactionTimeout = System.Transactions.TransactionManager.MaximumTimeout;
-
                         // Execute the update process as a transaction
                         Enterprise.TransactedConnection.TransactedOperation(new Enterprise.VoidOperation(DoUpdates), new TimeSpan(0, 59, 0));
 
@@ -435,7 +433,6 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
 
                     StatusBar = actionText;
 
-                    XmlTextWriter xmlWriter = new XmlTextWriter(new System.IO.MemoryStream(), null);
                     try
                     {
                         Application.UseWaitCursor = true;
@@ -492,7 +489,6 @@ namespace Belnelia.Enterprise.BPC_BulkLoader
                     }
                     finally
                     {
-                        xmlWriter.Close();
                         CurrentActivity = BulkloadActivity.Idle;
                     }
                 }
