@@ -19,7 +19,6 @@ using Belnelia.BPC.Security;
 using Belnelia.BPC.Version;
 
 using Belnelia.BPC.Windows.Controls;
-using Belnelia.BPC.Windows.Forms;
 
 
 namespace Belnelia.Enterprise.BPC_BulkLoader
